@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acr.UserDialogs;
+using GalaSoft.MvvmLight.Ioc;
+using SurveyEngine;
+using SurveyEngine.Database.Model;
+using SurveyEngine.Other;
+using Xamarin.Forms;
+
+namespace GenericApp.Timing
+{
+    public class NotificationPlannerMeasureDortebex : NotificationPlanner
+    {
+
+        public override void PlanNotificationDaylySeries(DateTime startDateTime, int startNotificationId,
+             int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
+        {
+        }
+
+        public override void CreateNotifications()
+        {
+            DateTime beginTime = DateTime.Now;
+
+            UnplanAllNotifications();
+
+            List<SURVEY_PACKAGE_EVENT> surveyPackageEvents =
+                Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).ToList();
+
+            Factory.TimeLine.Update();
+            // Package is ongoing or survey not started now.
+            if (Factory.TimeLine.CurrentStatus == Status.SurveyOngoing ||
+                Factory.TimeLine.CurrentStatus == Status.SurveyNotStartedYet)
+            {
+                // Select all daily eventactions.
+                var eventActionsBeep = EventActionsMeasureDortebex.EventActionIdsBeep[(Factory.TimeLine as TimeLineMeasureDortebex).CurrentStudyPeriod - 1].Select(ea => ea.Key);
+
+                var temp = surveyPackageEvents.Where(spe => eventActionsBeep.Contains(spe.LDOT_SETFINISHED_EAID)).ToList();
+
+                int index = 0;
+
+                for (int i = 0; i < temp.Count; i++)
+                {
+                    SURVEY_PACKAGE_EVENT spe = temp[i];
+
+                    if (spe.COMPLETED_SURVEYEVENT == 0)
+                    {
+                        var scheduledDateTime = spe.STARTDATE;
+
+                        if (scheduledDateTime > DateTime.Now &&
+                            index < 64)
+                        {
+                            PlanNotification(
+                                scheduledDateTime,
+                                string.Format(TRANSLATION.GetText(16, TRANSLATION.TranslationType.SURVEY), i % 10 + 1),
+                                string.Format(TRANSLATION.GetText(17, TRANSLATION.TranslationType.SURVEY), i % 10 + 1), i + 1);
+
+                            index++;
+                        }
+                    }
+                }
+            }
+            var ellapsedTime = DateTime.Now.Subtract(beginTime).TotalMilliseconds;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BRARETO_CODE;
+using Xamarin.Forms;
+using SQLite;
+using Plugin.Connectivity;
+using Plugin.Settings;
+using SurveyEngine.Common.ErrorOperations;
+using SurveyEngine.QuestionEngineServiceReference;
+using SurveyEngine.Util;
+using SurveyEngine.View_Models;
+using SurveyEngine.Common;
+
+namespace SurveyEngine.Database.Model
+{
+   public class STARTDATE_ITEM
+    {
+        [SQLite.PrimaryKey, SQLite.AutoIncrement]
+        public int ID { get; set; }
+
+
+        public DateTime TimeStamp { get; set; }
+
+        public static void CreateTable()
+        {
+            using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
+            {
+               connection.CreateTable<STARTDATE_ITEM>();
+            }
+        }
+
+        public static List<STARTDATE_ITEM> GetItems()
+        {
+            List<STARTDATE_ITEM> zalletroListItems;
+            using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
+            {
+                zalletroListItems = (from i in connection.Table<STARTDATE_ITEM>()
+                                 select i).ToList();
+            }
+
+            return zalletroListItems;
+        }
+
+
+        public static void InsertItem(DateTime timeStamp)
+        {
+
+            var startDateItem = new STARTDATE_ITEM()
+            {
+                TimeStamp = timeStamp,
+            };
+
+            using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
+            {
+                connection.InsertAll(new List<STARTDATE_ITEM>() { startDateItem }, true);
+            }
+
+        }
+
+        public static void UpdateItem(STARTDATE_ITEM startDateItem)
+        {
+            using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
+            {
+                connection.Update(startDateItem);
+            }
+        }
+    }
+}
