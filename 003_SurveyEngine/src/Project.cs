@@ -8,6 +8,19 @@ namespace SurveyEngine
         MeasureLinaclotide,
         MeasureDortebex,
         Tender,
-        Fortitude
+        Fortitude,
+        eDiary,
+        Project_CSP_Generic,
+        RCC_ESM_NL,
+        RCC_RONDOM_ADULT_NL,
+        RCC_RONDOM_CHILD_NL,
+        RCC_RONDOM_INTERVENTION_NL,
+        RCC_RONDOM_PARENT_NL,
+        Welrivex,
+        MELVENEX,
+        JALDELIN,
+        CFS,
+        Zaltezo,
+        Zambia
     }
 }

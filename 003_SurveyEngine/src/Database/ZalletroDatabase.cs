@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using SurveyEngine.Other;
 using SurveyEngine.QuestionEngineServiceReference;
-using SurveyEngine.Services;
 
 namespace SurveyEngine.Database
 {

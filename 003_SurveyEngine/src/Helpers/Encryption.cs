@@ -25,7 +25,7 @@ namespace SurveyEngine.Helpers
                         bw.Write(plainBytes, 0, plainBytes.Length);
                         cs.FlushFinalBlock();
                     }
-                    return GetString(ms.ToArray());
+                    return Convert.ToBase64String(ms.ToArray());
                 }
             }
             catch (Exception)
@@ -38,7 +38,7 @@ namespace SurveyEngine.Helpers
         {
             try
             {
-                var bytes = GetBytes(encryptedAnswer);
+                var bytes = Convert.FromBase64String(encryptedAnswer);
                 var key = CreateKey(passWord);
                 ICryptographicKey symetricKeyObject = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7).CreateSymmetricKey(key);
                 using (var crypto = WinRTCrypto.CryptographicEngine.CreateDecryptor(symetricKeyObject, GetBytes("vivivivi")))

@@ -121,7 +121,7 @@ namespace SurveyEngine.Other
             var hideAll = true;
             foreach (var question in questions)
             {
-                if (question.ControlType != ControlType.Group && question.DisplayType == DisplayType.Visible)
+                if (question.ControlType != ControlType.Group && question.DisplayType == DisplayType.None)
                 {
                     hideAll &= question.IsHidden;
                 }

@@ -1,9 +1,7 @@
-using AlleRa.Core;
 using SurveyEngine.Database;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Models;
 using SurveyEngine.Models.Questions;
-using SurveyEngine.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using SurveyEngine.Database.Model;
-using SurveyEngine.Views;
 
 namespace SurveyEngine.Other
 {

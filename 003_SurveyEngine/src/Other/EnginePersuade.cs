@@ -1,9 +1,7 @@
-using AlleRa.Core;
 using System.Collections.Generic;
 using System.Linq;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Models.Questions;
-using SurveyEngine.Views;
 using SurveyEngine.Database;
 using SurveyEngine.Models;
 

@@ -1098,7 +1098,7 @@ namespace SurveyEngine.QuestionEngineServiceReference {
                 System.ServiceModel.BasicHttpBinding result = new System.ServiceModel.BasicHttpBinding();
                 result.MaxBufferSize = int.MaxValue;
                 result.MaxReceivedMessageSize = int.MaxValue;
-                result.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
+                result.Security.Mode = QuestionEngineClient.GetEndpointAddress(endpointConfiguration).Uri.Scheme == "http" ? System.ServiceModel.BasicHttpSecurityMode.None : System.ServiceModel.BasicHttpSecurityMode.Transport;
                 return result;
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
@@ -1106,7 +1106,8 @@ namespace SurveyEngine.QuestionEngineServiceReference {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.BasicHttpsBinding_IQuestionEngine)) {
-                return new System.ServiceModel.EndpointAddress("https://survey-service.example/QuestionEngineService/QuestionEngineService.svc");
+                // QUESTION_ENGINE_ADDRESS points the app at another service (this machine's stand-in)
+                return new System.ServiceModel.EndpointAddress(System.Environment.GetEnvironmentVariable("QUESTION_ENGINE_ADDRESS") ?? "https://survey-service.example/QuestionEngineService/QuestionEngineService.svc");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLite;
-using SurveyEngine.Database.Service;
 
 namespace SurveyEngine.Database.Model
 {

@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRARETO_CODE;
 using Xamarin.Forms;
 using SQLite;
 using Plugin.Connectivity;
 using Plugin.Settings;
-using SurveyEngine.Common.ErrorOperations;
 using SurveyEngine.QuestionEngineServiceReference;
-using SurveyEngine.Util;
-using SurveyEngine.View_Models;
-using SurveyEngine.Common;
 
 namespace SurveyEngine.Database.Model
 {

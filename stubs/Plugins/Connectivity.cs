@@ -1,0 +1,20 @@
+/*
+ * Stand-in for Plugin.Connectivity, which no registry here serves: IsConnected tells whether any
+ * network interface of this machine is up.
+ */
+using System.Linq;
+using System.Net.NetworkInformation;
+
+namespace Plugin.Connectivity
+{
+    public static class CrossConnectivity
+    {
+        public static ConnectivityImplementation Current { get; } = new ConnectivityImplementation();
+    }
+
+    public class ConnectivityImplementation
+    {
+        public bool IsConnected =>
+            NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up);
+    }
+}
