@@ -16,7 +16,38 @@ namespace SurveyEngine.Database.Model
         {
             Question,
             Scale,
-            Static
+            Static,
+            FORM,
+            SURVEY,
+            UI,
+            AGENDA_34_42,
+            NonQuestionnaireItems,
+            Label,
+            HarvestSurvey,
+            BUTTON,
+            MAINFORM,
+            WEBURL,
+            DISCLAIMER,
+            Disclaimer,
+            PARTNER1,
+            PARTNER2,
+            QuestionIntroduction,
+            AnswerText
+        }
+
+        // Ids of the texts of type Label that the login view shows
+        public enum TranslationTexts
+        {
+            Username = 1,
+            Password = 2,
+            Login = 3,
+            LoginMessageNoCredentialsOrWrongCredentials = 4
+        }
+
+        // Ids of the LANGUAGE table
+        public enum Language
+        {
+            P_NETHERLANDS = 1
         }
 
         public Int32 ITEM_ID { get; set; }
@@ -41,6 +72,11 @@ namespace SurveyEngine.Database.Model
             {
                 return connection.Table<TRANSLATION>().Select(i => i).ToList();
             }
+        }
+
+        public static string GetText(int questionId)
+        {
+            return GetText(questionId, TranslationType.UI);
         }
 
         public static string GetText(int questionId, TranslationType translationType)
