@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Factory;
 using SurveyEngine.Database.Model;
 
 namespace GenericApp.Timing
@@ -14,7 +13,7 @@ namespace GenericApp.Timing
 
 		public override void CreateNotifications () {
 			UnplanAllNotifications ();
-			var list = SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).ToList();
+			var list = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).ToList();
 			var dayCnt = 0;
 			for (var i = 0; i < list.Count-7; i++) {
 				var se = list [i];

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Factory;
 using SurveyEngine.Database.Model;
 
 namespace GenericApp.Timing
@@ -27,7 +26,7 @@ namespace GenericApp.Timing
 		public override void CreateNotifications ()
 		{
 			UnplanAllNotifications();
-			var list = SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId);
+			var list = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId);
 			if (!list.Any())
 				return;
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Plugin.Settings;
 using SurveyEngine.Database.Model;
-using SurveyEngine.Extensions;
 using SurveyEngine.Other;
 
 namespace GenericApp.Timing

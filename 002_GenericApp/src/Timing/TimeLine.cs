@@ -11,7 +11,6 @@ namespace GenericApp.Timing
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using GenericApp.Factory;
     using Plugin.Settings;
     using Xamarin.Forms;
     using SurveyEngine;
@@ -102,9 +101,9 @@ namespace GenericApp.Timing
 
             // Nothing is marked if the current event id is not among the subject's synchronised
             // events.
-            if (SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Any(sp => sp.SURVEY_PACKAGE_EVENT_ID == CurrentSurveyPackageEventId))
+            if (Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Any(sp => sp.SURVEY_PACKAGE_EVENT_ID == CurrentSurveyPackageEventId))
             {
-                var surveyPackageEvent = SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).First(sp => sp.SURVEY_PACKAGE_EVENT_ID == CurrentSurveyPackageEventId);
+                var surveyPackageEvent = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).First(sp => sp.SURVEY_PACKAGE_EVENT_ID == CurrentSurveyPackageEventId);
                 surveyPackageEvent.COMPLETED_SURVEYEVENT = 1;
                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
 

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using SurveyEngine.Database.Model;
 using App.UI;
 using GenericApp.Views; 
-using GenericApp.Models;
 
 
 namespace GenericApp.UI

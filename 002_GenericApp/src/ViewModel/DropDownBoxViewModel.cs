@@ -8,7 +8,6 @@ using System.Linq;
 using SurveyEngine.Models;
 using GalaSoft.MvvmLight;
 using System.Collections.ObjectModel;
-using SurveyEngine.Enums;
 using SurveyEngine.Models.Questions;
 
 namespace GenericApp.ViewModel

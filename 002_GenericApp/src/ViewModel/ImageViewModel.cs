@@ -9,7 +9,6 @@
 using GalaSoft.MvvmLight;
 using Xamarin.Forms;
 using GalaSoft.MvvmLight.Command;
-using SurveyEngine.Models.Questions.ImageSelect;
 
 namespace GenericApp.ViewModel
 {

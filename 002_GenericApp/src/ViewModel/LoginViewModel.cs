@@ -12,7 +12,6 @@ using SurveyEngine;
 using Acr.UserDialogs;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Database;
-using GenericApp.Model;
 using SurveyEngine.Other;
 
 namespace GenericApp.ViewModel

@@ -30,6 +30,16 @@ namespace GenericApp.ViewModel
     /// </summary>
     public class MainViewModel : ViewModelBase
     {
+        /// <summary>
+        /// Survey ids of the questionnaires on the main view, as the engines map them.
+        /// </summary>
+        public enum SurveyPages
+        {
+            Beepsurvey = 1,
+            MorningSurvey = 1000,
+            MeasureDortebexCounter = 2000
+        }
+
         #region Backing Variables
 
         /// <summary>

@@ -10,9 +10,9 @@ using SurveyEngine;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Models;
 using SurveyEngine.Models.Questions;
-using SurveyEngine.Viewer;
 using Xamarin.Forms;
 using ControlType = SurveyEngine.Models.Questions.ControlType;
+using Label = Xamarin.Forms.Label;
 
 namespace GenericApp.ViewModel 
 {
@@ -93,13 +93,13 @@ namespace GenericApp.ViewModel
                     case ControlType.VPSS:
                         HandleVPSS(question);
                         break;
-                    case ControlType.Stomache:
+                    case ControlType.StomachAche:
                         HandleStomache(question);
                         break;
                     case ControlType.Group:
                         stackLayout = HandleGroup(question, stackLayout, rowIndex);
                         break;
-                    case ControlType.TextField:
+                    case ControlType.TextBox:
                         stackLayout = HandleTextBox(stackLayout, question);
                         break;
                     case ControlType.ClickableSlider:
@@ -349,7 +349,7 @@ namespace GenericApp.ViewModel
 
         private StackLayout HandleGroup(Question question, StackLayout stackLayout, int rowIndex)
         {
-            if (question.DisplayType != DisplayType.Button)
+            if (question.DisplayType != DisplayType.ButtonsAtEndOfPage)
             {
                 CreateGroupControl((Group)question, ref stackLayout, rowIndex);
             }
@@ -647,7 +647,7 @@ namespace GenericApp.ViewModel
             {
                 switch (groupQuestion.ControlType)
                 {
-                    case ControlType.TextField:
+                    case ControlType.TextBox:
                         outer.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
                         var textBoxView = CreateTextControl(groupQuestion);
                         Grid.SetColumn(textBoxView, i);
@@ -657,7 +657,7 @@ namespace GenericApp.ViewModel
 
                         _questionsToCheck.Add(groupQuestion);
                         break;
-                    case ControlType.DropDown:
+                    case ControlType.DropDownBox:
                         outer.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
                         var viewModel = new DropDownBoxViewModel();
 						viewModel.Question = groupQuestion;

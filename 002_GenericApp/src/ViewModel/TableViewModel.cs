@@ -7,6 +7,7 @@ using SurveyEngine.Database.Model;
 using SurveyEngine.Models;
 using SurveyEngine.Models.Questions;
 using Xamarin.Forms;
+using Label = Xamarin.Forms.Label;
 
 namespace GenericApp.ViewModel
 {

@@ -73,6 +73,12 @@ namespace GenericApp.Views
                 DisplayAlert("Voorbeeld", e, "OK");
             });
 
+            MessagingCenter.Subscribe<DateViewModel, String>(this, "ShowToolTip", (p, e) =>
+            {
+                CustomLogging.Log(AppSettings.GetInstance().SubjectId, "MessagingCenter ShowToolTip received in BackgroundViewModel.xaml.cs, MessagingCenter.Subscribe<DateViewModel, string>(this, ShowToolTip)");
+                DisplayAlert("Voorbeeld", e, "OK");
+            });
+
             MessagingCenter.Subscribe<PageViewModel>(this, "ShowMainView", (p) =>
             {
                 CustomLogging.Log(AppSettings.GetInstance().SubjectId, "MessagingCenter ShowMainView received in BackgroundViewModel.xaml.cs, MessagingCenter.Subscribe<PageViewModel>(this, ShowMainView)");
@@ -166,6 +172,7 @@ namespace GenericApp.Views
             MessagingCenter.Unsubscribe<ChooseLanguageViewModel>(this, "ShowLoginView");
             MessagingCenter.Unsubscribe<TextBoxViewModel, String>(this, "ShowToolTip");
             MessagingCenter.Unsubscribe<LabelViewModel, String>(this, "ShowToolTip");
+            MessagingCenter.Unsubscribe<DateViewModel, String>(this, "ShowToolTip");
             MessagingCenter.Unsubscribe<PageViewModel>(this, "ShowMainView");
             MessagingCenter.Unsubscribe<TableViewModel, String>(this, "StartPageWithoutSaving");
             MessagingCenter.Unsubscribe<PageViewModel, String>(this, "StartPageWithoutSaving");
@@ -343,14 +350,14 @@ namespace GenericApp.Views
 
             foreach (Question question in p.Questions)
             {
-                if (question.ControlType == ControlType.Comment && question.CommentType == "Ldot" && this._saveQuestions)
+                if (question.ControlType == ControlType.Label && question.CommentType == "Ldot" && this._saveQuestions)
                 {
                     this.SaveQuestions(p);
-                    Factory.TimeLine.CheckFormulaAtEndOfSurvey(sendNextPageMessage: true);
+                    Factory.TimeLine.CheckFormulaAtEndOfSurvey(includeToday: true);
                     Factory.TimeLine.SurveyCompleted();
                 }
 
-                if (question.ControlType == ControlType.Comment && question.CommentType == "Ldot")
+                if (question.ControlType == ControlType.Label && question.CommentType == "Ldot")
                 {
                     this._saveQuestions = true;
                 }

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using GenericApp.ViewModel;
+
+namespace GenericApp.Views
+{
+    public partial class DisclaimerView : ContentView
+    {
+        public DisclaimerView()
+        {
+            InitializeComponent();
+            BindingContext = new DisclaimerViewModel();
+        }
+    }
+}

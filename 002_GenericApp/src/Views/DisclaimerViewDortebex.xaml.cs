@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using GenericApp.ViewModel;
+
+namespace GenericApp.Views
+{
+    public partial class DisclaimerViewDortebex : ContentView
+    {
+        public DisclaimerViewDortebex()
+        {
+            InitializeComponent();
+            BindingContext = new DisclaimerViewModel();
+        }
+    }
+}
