@@ -1,6 +1,7 @@
 /*
  * Stand-in for Plugin.Connectivity, which no registry here serves: IsConnected tells whether any
- * network interface of this machine is up.
+ * network interface of this machine is up (Linux reports loopback, where the service stand-in
+ * listens, as Unknown rather than Up, so loopback counts too).
  */
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -15,6 +16,6 @@ namespace Plugin.Connectivity
     public class ConnectivityImplementation
     {
         public bool IsConnected =>
-            NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up);
+            NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up || n.NetworkInterfaceType == NetworkInterfaceType.Loopback);
     }
 }

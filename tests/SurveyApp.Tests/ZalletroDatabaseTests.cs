@@ -1,0 +1,101 @@
+extern alias QuestionEngineStandIn;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuestionEngineStandIn::QuestionEngineService;
+using SurveyEngine;
+using SurveyEngine.Database;
+using Xunit;
+
+namespace SurveyApp.Tests
+{
+    /// <summary>
+    /// The engine's ZalletroDatabase against the QuestionEngine stand-in.
+    /// </summary>
+    [Collection(QuestionEngineCollection.Name)]
+    public class ZalletroDatabaseTests
+    {
+        private readonly QuestionEngineFixture _fixture;
+
+        public ZalletroDatabaseTests(QuestionEngineFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void ATableAndAQueryComeBackWithTheirRowsAndTableName()
+        {
+            var languages = new ZalletroDatabase().GetDataTable("LANGUAGE");
+
+            Assert.Equal("LANGUAGE", languages.TableName);
+            Assert.Contains(languages.ImportDataRowModels, r => Equals(Value(r, "ID"), 1) && Equals(Value(r, "CODE"), "nl"));
+
+            var answer = new Dictionary<string, object>
+            {
+                { "SUBJECT_ID", 2 }, { "SURVEY_ID", 7 }, { "QUESTION_ID", 70 }, { "QUESTION_VALUE", "ja" },
+                { "INSERT_DATETIME", new DateTime(2024, 5, 6, 7, 8, 9) }, { "KEY", "2-7-70" }
+            };
+            Assert.Equal(1, new ZalletroDatabase().ExecuteInsert("QUESTION_VALUES", answer));
+
+            var answers = new ZalletroDatabase().GetQueryDataTable("SELECT * FROM QUESTION_VALUES WHERE SUBJECT_ID = 2", Constants.ConnectionNameEnq);
+
+            Assert.Equal("QUESTION_VALUES", answers.TableName);
+            var row = Assert.Single(answers.ImportDataRowModels);
+            Assert.Equal("ja", Value(row, "QUESTION_VALUE"));
+            Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), Value(row, "INSERT_DATETIME"));
+            Assert.Null(Value(row, "UPDATE_DATETIME"));
+        }
+
+        [Fact]
+        public void AnEventActionSetForASubjectIsFoundByTheRegistryQueryAndByItsStartDate()
+        {
+            var before = DateTime.Now;
+            new ZalletroDatabase().SetEventAction(2, 501);
+            var after = DateTime.Now;
+
+            var eventActionIds = new Dictionary<int, int> { { 501, 502 } };
+            var query = $"select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = 2 AND STUDY_EVENT_ACTION_ID IN ({Synchronization.CreateInStatement(eventActionIds)})";
+            Assert.True(new ZalletroDatabase().RetrieveKeys(query, Constants.ConnectionNameLdot, out var keys));
+            Assert.Equal(new[] { "501" }, keys);
+
+            Assert.True(new ZalletroDatabase().RetrieveStartDate(2, 501, out var startDate));
+            Assert.InRange(startDate, before, after);
+            Assert.True(new ZalletroDatabase().RetrieveStartDate(2, 502, out var never));
+            Assert.Equal(DateTime.MinValue, never);
+        }
+
+        [Fact]
+        public void IsIncludedTellsConfirmedRejectedAndUndecidedSubjectsApart()
+        {
+            new ZalletroDatabase().SetEventAction(11, 601);
+            new ZalletroDatabase().SetEventAction(12, 602);
+
+            Assert.Equal(1, new ZalletroDatabase().IsIncluded("11", 601, 602));
+            Assert.Equal(0, new ZalletroDatabase().IsIncluded("12", 601, 602));
+            Assert.Equal(-1, new ZalletroDatabase().IsIncluded("13", 601, 602));
+        }
+
+        [Fact]
+        public void CheckConnectionIsTrueWithTheServiceUpAndFalseWhereNothingListens()
+        {
+            Assert.True(new ZalletroDatabase().CheckConnection());
+
+            Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS",
+                "http://127.0.0.1:" + QuestionEngineFixture.FreePort() + QuestionEngineHost.ServicePath);
+            try
+            {
+                Assert.False(new ZalletroDatabase().CheckConnection());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", _fixture.Address);
+            }
+        }
+
+        private static object Value(SurveyEngine.QuestionEngineServiceReference.ImportDataRowModel row, string columnName)
+        {
+            return row.ImportDataItemModels.First(i => i.ColumnName == columnName).Value;
+        }
+    }
+}
