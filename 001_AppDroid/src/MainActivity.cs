@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using GenericApp.Timing;
-using SurveyEngine.Model;
 using Xamarin.Forms;
 
 namespace App.Droid

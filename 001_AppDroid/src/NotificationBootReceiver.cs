@@ -2,10 +2,8 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using SurveyEngine;
-using SurveyEngine.Model;
-using GenericApp.Logging;
 using GenericApp.Timing;
-using GenericApp.Factory;
+using GenericApp;
 
 namespace App.Droid
 {
@@ -18,7 +16,7 @@ namespace App.Droid
 			Xamarin.Forms.Forms.Init(context, intent.Extras);
 			Constants.CurrentProject = SurveyEngine.Project.Tender;
 
-			NotificationPlanner.CreateNotifications();
+			Factory.NotificationPlanner.CreateNotifications();
 		}
 	}
 }

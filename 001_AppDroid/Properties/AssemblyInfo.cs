@@ -1,0 +1,2 @@
+[assembly: Xamarin.Forms.Dependency(typeof(App.Droid.SQLiteAndroid))]
+[assembly: Xamarin.Forms.Dependency(typeof(App.Droid.NotificationAndroid))]
