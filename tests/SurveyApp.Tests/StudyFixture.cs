@@ -26,11 +26,17 @@ namespace SurveyApp.Tests
     /// </summary>
     sealed class Study : IDisposable
     {
+        private readonly SynchronizationContext _testContext = SynchronizationContext.Current;
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "study-tests-" + Guid.NewGuid().ToString("N"));
+
         static Study()
         {
             if (Looper.MainLooper == null)
             {
+                // No test thread runs the main looper: the thread keeps its own context.
+                var context = SynchronizationContext.Current;
                 Looper.PrepareMainLooper();
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             // Loaded first, so that Forms.Init finds its [assembly: Dependency] registrations.
             typeof(global::App.Droid.SQLiteAndroid).Assembly.GetTypes();
@@ -39,7 +45,11 @@ namespace SurveyApp.Tests
 
         private Study(Project project)
         {
-            Environment.SetEnvironmentVariable("HOME", Path.Combine(Path.GetTempPath(), "study-tests-" + Guid.NewGuid().ToString("N")));
+            // The app's service calls wait for their completion, which the client posts to the
+            // caller's context: on the test's (xunit) context that may wait for this very thread.
+            // As on the device program's main thread, there is none.
+            SynchronizationContext.SetSynchronizationContext(null);
+            Environment.SetEnvironmentVariable("HOME", _home);
             Constants.CurrentProject = project;
 
             // What a new app process starts without: the caches of the previous study's run.
@@ -55,8 +65,7 @@ namespace SurveyApp.Tests
         public static Study Start(Project project)
         {
             var study = new Study(project);
-            Assert.True(Synchronization.SynchronizeLanguages(new ZalletroDatabase()));
-            return study;
+            return Ready(study, () => Assert.True(Synchronization.SynchronizeLanguages(new ZalletroDatabase())));
         }
 
         /// <summary>
@@ -65,19 +74,40 @@ namespace SurveyApp.Tests
         public static Study LogIn(Project project, int studyId, int subjectId)
         {
             var study = Start(project);
-            var shown = new ManualResetEventSlim();
-            MessagingCenter.Subscribe<LoginViewModel>(study, "ShowMainView", _ => shown.Set());
+            return Ready(study, () =>
+            {
+                var shown = new ManualResetEventSlim();
+                var loginContext = new CatchingContext();
+                MessagingCenter.Subscribe<LoginViewModel>(study, "ShowMainView", _ => shown.Set());
+                try
+                {
+                    var login = new LoginViewModel { UserName = studyId + ".15." + subjectId.ToString("0000000"), Password = "secret" };
+                    // LogIn is async void: its exceptions go to this context.
+                    SynchronizationContext.SetSynchronizationContext(loginContext);
+                    login.LoginCommand.Execute(null);
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    Assert.True(shown.Wait(TimeSpan.FromSeconds(60)), "no main view: " + login.LogInError + loginContext.Error);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    MessagingCenter.Unsubscribe<LoginViewModel>(study, "ShowMainView");
+                }
+            });
+        }
+
+        private static Study Ready(Study study, Action prepare)
+        {
             try
             {
-                var login = new LoginViewModel { UserName = studyId + ".15." + subjectId.ToString("0000000"), Password = "secret" };
-                login.LoginCommand.Execute(null);
-                Assert.True(shown.Wait(TimeSpan.FromMinutes(2)), "no main view: " + login.LogInError);
+                prepare();
+                return study;
             }
-            finally
+            catch
             {
-                MessagingCenter.Unsubscribe<LoginViewModel>(study, "ShowMainView");
+                study.Dispose();
+                throw;
             }
-            return study;
         }
 
         /// <summary>
@@ -127,6 +157,34 @@ namespace SurveyApp.Tests
         {
             Constants.CurrentProject = Project.Tender;
             TestHome.Use();
+            SynchronizationContext.SetSynchronizationContext(_testContext);
+            if (Directory.Exists(_home))
+            {
+                Directory.Delete(_home, true);
+            }
+        }
+
+        /// <summary>
+        /// Runs what is posted to it on the thread pool and keeps the first exception.
+        /// </summary>
+        private sealed class CatchingContext : SynchronizationContext
+        {
+            public Exception Error { get; private set; }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        d(state);
+                    }
+                    catch (Exception e)
+                    {
+                        Error = Error ?? e;
+                    }
+                });
+            }
         }
     }
 }

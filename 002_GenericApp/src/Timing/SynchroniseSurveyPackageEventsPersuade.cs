@@ -4,7 +4,7 @@
  * up each period's start date independently. For each date found, it calls
  * CreateSurveyPackageEvents with period code 3 or 6 from GetSurveyId, then syncs completion state
  * against the registered event action ids. Each period gets two events spanning the whole period
- * plus one event per day, drawn from the screening id table.
+ * plus one event per day, drawn from the period's id table (screening or treatment).
  */
 using SurveyEngine;
 using SurveyEngine.Database;
@@ -61,10 +61,10 @@ namespace GenericApp.Timing
 
             SURVEY_PACKAGE_EVENT.InsertItem(surveyPackageEvent2);
 
-            var screeningEventActionIds = EventActionsPersuade.ScreeningEventActionIds;
+            var screeningEventActionIds = currentPeriod == 3 ? EventActionsPersuade.ScreeningEventActionIds : EventActionsPersuade.TreatmentEventActionIds;
             var index = 0;
 
-            // Adds one event per screening table entry under package currentPeriod, each covering
+            // Adds one event per entry of the period's table under package currentPeriod, each covering
             // one calendar day from midnight to midnight. Ids run from 3 upward for screening and
             // from 19 upward for treatment, so treatment day 0 is event 19, spanning the treatment
             // date to the next day.
@@ -105,8 +105,10 @@ namespace GenericApp.Timing
                 CreateSurveyPackageEvents(new List<DateTime> { screeningDate }, 
                     currentStudyPeriod);
 
-                // The screening query covers all of the timeline's event action ids.
-                var studyEventActionIds = Factory.TimeLine.EventActions;
+                // The screening query covers all of the timeline's event action ids, read here
+                // without making the timeline, whose constructor sets the period before this
+                // synchronisation is done.
+                var studyEventActionIds = EventActionsPersuade.ScreeningEventActionIds;
                 var parameters = String.Format(
                     "select STUDY_EVENT_ACTION_ID from " + 
                     "SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {0} " +

@@ -204,7 +204,7 @@ namespace GenericApp.Timing
 							new ZalletroDatabase().RetrieveStartDate(AppSettings.GetInstance().SubjectId, EventActionsPersuade.StartDateEventActionIdTreatment, out treatmentStartDate);
 							if (treatmentStartDate != DateTime.MinValue)
 							{
-								Factory.SynchroniseSurveyPackageEvents.CreateSurveyPackageEvents(new List<DateTime> { treatmentStartDate }, 2);
+								Factory.SynchroniseSurveyPackageEvents.CreateSurveyPackageEvents(new List<DateTime> { treatmentStartDate }, 6);
 								Factory.SynchroniseSurveyPackageEvents.ResetSurveyPackageEvents();
 								Factory.NotificationPlanner.PlanNotificationDaylySeries(treatmentStartDate, 15, 56,
 									Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(16).ToList());

@@ -43,7 +43,7 @@ namespace SurveyEngine.Database
             VERSION.CreateTable();
             STUDY_INFO.CreateTable();
 
-            if (Constants.CurrentProject == Project.Tender)
+            if (Constants.CurrentProject == Project.Tender || Constants.CurrentProject == Project.Fortitude)
             {
                 SURVEY_PACKAGE_LDOT.CreateTable();
                 LDOT_EVENT_ACTIONS.CreateTable();
@@ -61,7 +61,7 @@ namespace SurveyEngine.Database
                 VERSION.Synchronize(zalletroDatabase, studyId);
                 STUDY_INFO.Synchronize(zalletroDatabase, studyId);
 
-                if (Constants.CurrentProject == Project.Tender)
+                if (Constants.CurrentProject == Project.Tender || Constants.CurrentProject == Project.Fortitude)
                 {
                     SURVEY_PACKAGE_LDOT.Synchronize(zalletroDatabase, studyId);
                     LDOT_EVENT_ACTIONS.Synchronize(zalletroDatabase, studyId);
