@@ -36,7 +36,9 @@ namespace Android.Content
         }
 
         // An intent with a component goes to that receiver; one without goes to every receiver of
-        // the app whose IntentFilter names its action (as the manifest registers them).
+        // the app whose IntentFilter names its action (as the manifest registers them). A receiver
+        // that names a process of its own runs there on Android, so an exception it leaves
+        // unhandled ends that process only, not the app.
         public void SendBroadcast(Intent intent)
         {
             var receivers = intent.Component != null
@@ -46,7 +48,20 @@ namespace Android.Content
                     .Where(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)))
                     .ToArray();
             foreach (var type in receivers)
-                new Handler(Looper.MainLooper).Post(() => ((BroadcastReceiver)Activator.CreateInstance(type)).OnReceive(Android.App.Application.Context, intent));
+            {
+                var process = type.GetCustomAttribute<BroadcastReceiverAttribute>()?.Process;
+                new Handler(Looper.MainLooper).Post(() =>
+                {
+                    try
+                    {
+                        ((BroadcastReceiver)Activator.CreateInstance(type)).OnReceive(Android.App.Application.Context, intent);
+                    }
+                    catch (Exception e) when (process != null)
+                    {
+                        Console.Error.WriteLine("*** process " + process + " stopped: " + e);
+                    }
+                });
+            }
         }
     }
 

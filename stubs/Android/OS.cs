@@ -1,7 +1,9 @@
 /*
  * Stand-in for Android.OS: Bundle, Build.VERSION.SdkInt, and the main thread's Looper and Handler.
  * The Looper is the main thread's message queue, run by the device program (stubs/Device) as
- * Android's ActivityThread runs it; Handler.Post/PostDelayed queue work on it.
+ * Android's ActivityThread runs it; Handler.Post/PostDelayed queue work on it. As in Xamarin.Android,
+ * the main thread's SynchronizationContext posts to it, so that an await on the main thread goes on
+ * there.
  */
 using System;
 using System.Collections.Generic;
@@ -45,6 +47,7 @@ namespace Android.OS
         public static void PrepareMainLooper()
         {
             MainLooper = new Looper(Thread.CurrentThread);
+            SynchronizationContext.SetSynchronizationContext(new MainSynchronizationContext());
         }
 
         internal void Enqueue(Action action, long delayMillis)
@@ -92,6 +95,23 @@ namespace Android.OS
             action();
             return true;
         }
+    }
+
+    // Posts to the main looper, except a WCF client's completion (ClientBase's
+    // InvokeAsyncCompletedEventArgs), which runs at once on the thread that completed the call: the
+    // app waits for its service calls on the main thread (ZalletroDatabase), which works on Android
+    // only because their completion does not need the main thread.
+    sealed class MainSynchronizationContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            if (state?.GetType().Namespace == "System.ServiceModel" && state.GetType().Name == "InvokeAsyncCompletedEventArgs")
+                d(state);
+            else
+                Looper.MainLooper.Enqueue(() => d(state), 0);
+        }
+
+        public override SynchronizationContext CreateCopy() => this;
     }
 
     public class Handler

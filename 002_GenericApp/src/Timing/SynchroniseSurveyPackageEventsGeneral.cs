@@ -43,15 +43,15 @@ namespace GenericApp.Timing
 
         public override void CreateSurveyPackageEvents(List<DateTime> startDates, int currentPeriod)
         {
-            // The bound is inclusive, so the current period itself is planned, and startDates must
-            // hold an entry for every index up to currentPeriod.
+            // The bound is inclusive, so the current period itself is planned; period p starts on
+            // startDates[p - 1].
             for (var period = 0; period <= currentPeriod; period++)
             {
                 // For period 0 MustCreateSurveyPackages sums no periods and gets 0, so period 0 is
                 // always skipped here.
                 if (!MustCreateSurveyPackages(period)) continue;
 
-                var currentStudyDate = startDates[period];
+                var currentStudyDate = startDates[period - 1];
 
                 var currentStudyId = CrossSettings.Current.GetValueOrDefault("StudyId", 0);
                 foreach (var studyInfoLdot in SURVEY_PACKAGE_LDOT.GetItems(currentStudyId).Where(si => si.PERIOD == period))

@@ -110,6 +110,7 @@ public override bool CalculateFormula(string formula, int surveyId, List<QUESTIO
                     BLOCK_ID = 0,
                     QUESTION_VALUE = average.ToString()
                 };
+                Factory.Engine().SaveQuestionToDatabase(qv, answers, CurrentSurveyPackageEventId);
             }
             score = average;
             return true;

@@ -308,6 +308,7 @@ namespace GenericApp.ViewModel
             LogInErrorVisible = true;
             switch (Constants.CurrentProject)
             {
+                case Project.Tender:
                 case Project.Project_CSP_Generic:
                 case Project.RCC_RONDOM_ADULT_NL:
                 case Project.RCC_RONDOM_CHILD_NL:

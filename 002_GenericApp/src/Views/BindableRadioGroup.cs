@@ -1,6 +1,7 @@
 /*
  * A vertical list of radio buttons, one per item of ItemsSource. SelectedIndex is the checked
- * button (-1: none) and binds two-way; CheckedChanged reports every change of it.
+ * button (-1: none) and binds two-way; CheckedChanged reports every change of it. It starts at 0,
+ * as a view model's int does, so that binding it writes no value back to the view model.
  */
 using System;
 using System.Collections;
@@ -15,7 +16,7 @@ namespace GenericApp.Views
             propertyChanged: (bindable, oldValue, newValue) => ((BindableRadioGroup)bindable).CreateButtons());
 
         public static readonly BindableProperty SelectedIndexProperty = BindableProperty.Create(
-            nameof(SelectedIndex), typeof(int), typeof(BindableRadioGroup), -1, BindingMode.TwoWay,
+            nameof(SelectedIndex), typeof(int), typeof(BindableRadioGroup), 0, BindingMode.TwoWay,
             propertyChanged: (bindable, oldValue, newValue) => ((BindableRadioGroup)bindable).OnSelectedIndexChanged((int)newValue));
 
         private readonly string _groupName = Guid.NewGuid().ToString();

@@ -121,7 +121,7 @@ namespace SurveyEngine.Other
             var hideAll = true;
             foreach (var question in questions)
             {
-                if (question.ControlType != ControlType.Group && question.DisplayType == DisplayType.None)
+                if (question.ControlType != ControlType.Group && question.DisplayType == DisplayType.ButtonsAtEndOfPage)
                 {
                     hideAll &= question.IsHidden;
                 }
