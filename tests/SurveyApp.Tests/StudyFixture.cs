@@ -158,9 +158,17 @@ namespace SurveyApp.Tests
             Constants.CurrentProject = Project.Tender;
             TestHome.Use();
             SynchronizationContext.SetSynchronizationContext(_testContext);
-            if (Directory.Exists(_home))
+            // The app's background work (its sync after the login) may still write there for a moment.
+            for (var attempt = 0; Directory.Exists(_home); attempt++)
             {
-                Directory.Delete(_home, true);
+                try
+                {
+                    Directory.Delete(_home, true);
+                }
+                catch (IOException) when (attempt < 20)
+                {
+                    Thread.Sleep(100);
+                }
             }
         }
 
