@@ -20,9 +20,9 @@ namespace SurveyApp.Tests
     /// <summary>
     /// The app in this process as another study's app head would run it: Xamarin.Forms on the Android
     /// stand-in, Constants.CurrentProject set before the classes are used, a fresh app data folder,
-    /// and a participant logged in through the LoginViewModel. Dispose sets the Tender study and the
-    /// test data folder back. Use it in the QuestionEngine collection (HOME and the project are
-    /// process-wide).
+    /// and a participant logged in through the LoginViewModel, whose main view is then made. Dispose
+    /// sets the Tender study and the test data folder back. Use it in the QuestionEngine collection
+    /// (HOME and the project are process-wide).
     /// </summary>
     sealed class Study : IDisposable
     {
@@ -57,6 +57,14 @@ namespace SurveyApp.Tests
             typeof(EventActionsGeneral).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             ((IDictionary)typeof(Factory).GetField("_timeLines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             GenericApp.Timing.NotificationPlanner.UnplanAllNotifications();
+            // Nor the previous run's main view model, which would still receive its messages.
+            var mainViewModel = typeof(MainViewModel).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            if (mainViewModel.GetValue(null) is MainViewModel previous)
+            {
+                MessagingCenter.Unsubscribe<BackgroundViewModel>(previous, "StartTestSurvey");
+                MessagingCenter.Unsubscribe<LoginViewModel>(previous, "StartStartupQuestionnaire");
+                mainViewModel.SetValue(null, null);
+            }
         }
 
         /// <summary>
@@ -87,6 +95,8 @@ namespace SurveyApp.Tests
                     login.LoginCommand.Execute(null);
                     SynchronizationContext.SetSynchronizationContext(null);
                     Assert.True(shown.Wait(TimeSpan.FromSeconds(60)), "no main view: " + login.LogInError + loginContext.Error);
+                    // The main view, as BackgroundView shows it then.
+                    Assert.NotNull(Factory.UiSettings.MainView);
                 }
                 finally
                 {

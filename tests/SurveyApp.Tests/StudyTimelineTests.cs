@@ -28,7 +28,7 @@ namespace SurveyApp.Tests
 
         /// <summary>
         /// Fortitude: the General timeline's periods from the start dates, each period's questionnaires
-        /// made once (one a day at 19:00 for 7 days), Fortitude's texts, and a notification for each
+        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, and a notification for each
         /// questionnaire to come while a period runs or is about to start.
         /// </summary>
         [Theory]

@@ -269,7 +269,7 @@ namespace SurveyApp.Tests
             return TenderService.Local(Path.Combine(device.Home, "Documents", "SurveyEngine.db3"), query);
         }
 
-        private static System.Collections.Generic.IEnumerable<Element> Descendants(Element element)
+        internal static System.Collections.Generic.IEnumerable<Element> Descendants(Element element)
         {
             return ((IElementController)element).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }

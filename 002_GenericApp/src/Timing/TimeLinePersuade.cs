@@ -343,6 +343,9 @@ namespace GenericApp.Timing
 
 		private void SetCurrentEventActionId(DateTime currentDate)
         {
+			var currentEvent = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId)
+				.FirstOrDefault(sp => sp.LDOT_SETFINISHED_EAID != 0 && sp.STARTDATE.Date == currentDate && sp.COMPLETED_SURVEYEVENT == 0);
+			CurrentSurveyPackageEventId = currentEvent == null ? 0 : currentEvent.SURVEY_PACKAGE_EVENT_ID;
         }
 
 

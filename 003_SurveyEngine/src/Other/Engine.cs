@@ -247,6 +247,7 @@ namespace SurveyEngine.Other
             questionValue.SUBJECT_ID = _subjectId;
             questionValue.SURVEY_PACKAGE_ID = questionValue.SURVEY_ID;
             questionValue.SURVEY_PACKAGE_EVENT_ID = ResetSurveyPackageEventId ? 0 : currentSurveyPackageEventId;
+            GetRealIds(questionValue, questionValue.SURVEY_PACKAGE_EVENT_ID);
 
             SetBlockSequence(questionValue, values);
             questionValue.KEY = _subjectId + "_" + questionValue.QUESTION_ID + "_" +

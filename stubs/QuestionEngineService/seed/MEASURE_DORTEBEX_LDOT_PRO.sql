@@ -7,9 +7,11 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (60, 6, '15.0000060'),  -- the week started 2 days ago
     (61, 6, '15.0000061'),  -- the week starts in 2 days
     (62, 6, '15.0000062'),  -- the week ended
-    (63, 6, '15.0000063');  -- no start date yet
+    (63, 6, '15.0000063'),  -- no start date yet
+    (64, 6, '15.0000064');  -- the week started 2 days ago (the questionnaire tests)
 
 INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, REGISTRATION_DATE) VALUES
     (60, 969, datetime('now', 'localtime', 'start of day', '-2 days')),
+    (64, 969, datetime('now', 'localtime', 'start of day', '-2 days')),
     (61, 969, datetime('now', 'localtime', 'start of day', '+2 days')),
     (62, 969, datetime('now', 'localtime', 'start of day', '-10 days'));

@@ -28,8 +28,49 @@ INSERT INTO VERSION (ID, VERSION, STUDY_ID) VALUES (1, '1', 3);
 INSERT INTO STUDY_INFO (ID, NAME, STUDY_ID, MAIN_VIEW, LAYOUT, TEST_SURVEY_ID, START_SURVEY_ID) VALUES
     (3, 'Measure', 3, 'MainViewMeasure', 'Measure', 0, 0);
 
--- The main view's questionnaires: survey package 1 the beep, 2 the morning questionnaire.
+-- The info (DisclaimerView: TranslationType MAINFORM, DISCLAIMER, PARTNER1, PARTNER2 = 11, 13, 15,
+-- 16, type button) and contact (InfoViewModel: 4-7, type questionintroduction) screens.
+INSERT INTO TRANSLATION (ITEM_ID, LANGUAGE_ID, TEXT, TYPE, STUDY_ID) VALUES
+    (11, 1, 'Hoofdscherm', 'button', 3),
+    (13, 1, 'Uw antwoorden worden alleen voor het Measure-onderzoek gebruikt.', 'button', 3),
+    (15, 1, 'Partner: Maastricht UMC+', 'button', 3),
+    (16, 1, 'Partner: Universiteit Maastricht', 'button', 3),
+    (4, 1, 'Hoofdscherm', 'questionintroduction', 3),
+    (5, 1, 'Onderzoeker: dr. C. Peters', 'questionintroduction', 3),
+    (6, 1, 'Telefoon: 043 387 00 03', 'questionintroduction', 3),
+    (7, 1, 'E-mail: measure@example.org', 'questionintroduction', 3);
+
+-- The survey packages: 1 the beep, 2 the morning questionnaire. Each holds one survey, whose item
+-- id (1, 1000) EngineMeasure.GetRealIds maps back to the package. The surveys hang under form 10 on
+-- page 0, so that a survey's first page is page 1. Only the beep (survey 1) has a start path (the
+-- main view's second image, StartSurvey1Command); the morning questionnaires are the main view's
+-- survey list alone. The beep: page 1 a question and Volgende, page 2 the end (Ldot).
 INSERT INTO SURVEY_PACKAGE_ITEM (SURVEY_PACKAGE_ID, PAGE, RANKED, ITEM_ID, STUDY_ID) VALUES
-    (1, 1, 1, 301, 3), (2, 1, 2, 302, 3);
-INSERT INTO ITEM_ITEM (PARENTITEM_ID, PAGE, RANKED, CHILDITEM_ID, STUDY_ID) VALUES
-    (300, 1, 1, 301, 3), (300, 1, 2, 302, 3);
+    (1, 0, 1, 1, 3), (2, 0, 2, 1000, 3);
+
+INSERT INTO META_ITEM (ITEM_ID, PAGE_ID, SURVEY_ID, MNAME, ITEMTYPE, CONTROLTYPE, DISPLAYTYPE, SCALE_ID, QUESTION_COMMENT, QUESTION_COMMENT_TYPE, STUDY_ID) VALUES
+    (10, 0, 0, 'MEASURE', 'Form', NULL, NULL, 0, NULL, NULL, 3),
+    (1, 0, 1, 'BEEP', 'Survey', 'survey', NULL, 0, NULL, NULL, 3),
+    (1000, 0, 1000, 'OCHTEND', 'Survey', 'survey', NULL, 0, NULL, NULL, 3),
+    (11, 1, 1, 'BEEP_VRAAG', 'Question', 'radiobuttonlist', 'Vertical', 1, NULL, NULL, 3),
+    (12, 1, 1, 'BEEP_KNOPPEN1', 'Group', NULL, 'ButtonsAtEndOfPage', 0, NULL, NULL, 3),
+    (13, 1, 1, 'BEEP_VOLGENDE', 'Question', 'label', NULL, 0, '2', NULL, 3),
+    (14, 2, 1, 'BEEP_EINDE', 'Question', 'label', NULL, 0, NULL, 'Ldot', 3),
+    (15, 2, 1, 'BEEP_KNOPPEN2', 'Group', NULL, 'ButtonsAtEndOfPage', 0, NULL, NULL, 3),
+    (16, 2, 1, 'BEEP_HOOFD', 'Question', 'label', 'button', 0, 'Main', 'Page', 3);
+
+INSERT INTO ITEM_ITEM (PARENTITEM_ID, PAGE, RANKED, CHILDITEM_ID, SHOW, STUDY_ID) VALUES
+    (10, 0, 1, 1, 1, 3), (10, 0, 2, 1000, 1, 3),
+    (1, 1, 1, 11, 1, 3), (1, 1, 2, 12, 1, 3), (12, 1, 1, 13, 1, 3),
+    (1, 2, 1, 14, 1, 3), (1, 2, 2, 15, 1, 3), (15, 2, 1, 16, 1, 3);
+
+-- The answer scale; each ID has a text of type scale (the app requires one).
+INSERT INTO META_SCALE (ID, SCALE_ID, SCALE_DESCRIPTION, RANKED, VALUE, LABEL, ISACTIVE, STUDY_ID) VALUES
+    (1, 1, 'JaNee', 1, '1', 'Ja', 1, 3), (2, 1, 'JaNee', 2, '0', 'Nee', 1, 3);
+
+INSERT INTO TRANSLATION (ITEM_ID, LANGUAGE_ID, TEXT, TYPE, STUDY_ID) VALUES
+    (1, 1, 'Ja', 'scale', 3), (2, 1, 'Nee', 'scale', 3),
+    (11, 1, 'Voelt u zich op dit moment somber?', 'question', 3),
+    (14, 1, 'Bedankt! De vragenlijst is ingevuld.', 'question', 3),
+    (13, 1, 'Volgende', 'answertext', 3),
+    (16, 1, 'Naar het hoofdscherm', 'answertext', 3);

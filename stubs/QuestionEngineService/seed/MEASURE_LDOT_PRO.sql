@@ -12,13 +12,15 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (43, 3, '15.0000043'),  -- the week started today
     (44, 3, '15.0000044'),  -- the week started 7 days ago
     (45, 3, '15.0000045'),  -- the language choice
-    (46, 3, '15.0000046');
+    (46, 3, '15.0000046'),
+    (47, 3, '15.0000047');  -- the week started today (the questionnaire tests)
 
 INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, REGISTRATION_DATE) VALUES
     (40, 969, datetime('now', 'localtime', 'start of day', '+1 days')),
     (40, 331, datetime('now', 'localtime', 'start of day')),
     (42, 969, datetime('now', 'localtime', 'start of day')),
     (43, 969, datetime('now', 'localtime', 'start of day')),
+    (47, 969, datetime('now', 'localtime', 'start of day')),
     (44, 969, datetime('now', 'localtime', 'start of day', '-7 days'));
 
 WITH FINISHED (EAID) AS (VALUES (328), (331), (334), (337), (340), (343), (346), (349), (352), (355), (984))

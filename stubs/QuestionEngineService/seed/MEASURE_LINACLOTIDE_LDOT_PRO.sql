@@ -10,13 +10,15 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (52, 5, '15.0000052'),  -- period 1 started 2 days ago
     (53, 5, '15.0000053'),  -- periods 1 and 2 over, period 3 not planned yet
     (54, 5, '15.0000054'),  -- all three periods over
-    (55, 5, '15.0000055');  -- no start date yet
+    (55, 5, '15.0000055'),  -- no start date yet
+    (56, 5, '15.0000056');  -- period 1 started 2 days ago (the questionnaire tests)
 
 INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, REGISTRATION_DATE) VALUES
     (50, 969, datetime('now', 'localtime', 'start of day', '-10 days')),
     (50, 3180, datetime('now', 'localtime', 'start of day', '+1 days')),
     (51, 969, datetime('now', 'localtime', 'start of day', '+2 days')),
     (52, 969, datetime('now', 'localtime', 'start of day', '-2 days')),
+    (56, 969, datetime('now', 'localtime', 'start of day', '-2 days')),
     (53, 969, datetime('now', 'localtime', 'start of day', '-20 days')),
     (53, 3180, datetime('now', 'localtime', 'start of day', '-10 days')),
     (54, 969, datetime('now', 'localtime', 'start of day', '-30 days')),

@@ -14,6 +14,7 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (24, 2, '15.0000024'),  -- inclusion rejected
     (25, 2, '15.0000025'),  -- treatment day 10 (of 0-55)
     (26, 2, '15.0000026'),  -- treatment ended 15 days ago
+    (27, 2, '15.0000027'),  -- screening day 2 (the questionnaire tests)
     (30, 2, '15.0000030'),  -- screening ended yesterday: 10 days finished, score 4
     (31, 2, '15.0000031'),  -- screening ended yesterday: 10 days finished, score 2
     (32, 2, '15.0000032');  -- screening ended yesterday: 7 days finished, score 5
@@ -22,6 +23,7 @@ INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, RE
     (20, 272, datetime('now', 'localtime', 'start of day', '-14 days', '+9 hours')),
     (21, 272, datetime('now', 'localtime', 'start of day', '+3 days', '+9 hours')),
     (22, 272, datetime('now', 'localtime', 'start of day', '-2 days', '+9 hours')),
+    (27, 272, datetime('now', 'localtime', 'start of day', '-2 days', '+9 hours')),
     (23, 272, datetime('now', 'localtime', 'start of day', '-20 days', '+9 hours')),
     (24, 272, datetime('now', 'localtime', 'start of day', '-20 days', '+9 hours')),
     (24, 576, datetime('now', 'localtime', 'start of day', '-5 days', '+9 hours')),
