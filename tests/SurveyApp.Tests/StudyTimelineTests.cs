@@ -28,8 +28,8 @@ namespace SurveyApp.Tests
 
         /// <summary>
         /// Fortitude: the General timeline's periods from the start dates, each period's questionnaires
-        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, and a notification for each
-        /// questionnaire to come while a period runs or is about to start.
+        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, and a notification
+        /// for each questionnaire to come while a period runs or is about to start.
         /// </summary>
         [Theory]
         [InlineData(70, Status.PreStudy, 0, "Fortitude begint binnenkort met periode 1.", 0, 0, 0)]
