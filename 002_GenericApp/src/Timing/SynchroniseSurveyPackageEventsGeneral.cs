@@ -183,6 +183,8 @@ namespace GenericApp.Timing
                         = lastIndex,
                     STARTDATE
                         = randomNotificationTimes[lastIndex - firstIndex],
+                    NOTIFICATIONTIME
+                        = randomNotificationTimes[lastIndex - firstIndex].AddMinutes(surveyPackageLdot.NOTIFICATION_DELAY),
                     ENDDATE
                         = randomNotificationTimes[lastIndex - firstIndex].AddMinutes(surveyPackageLdot.BLOCK_DURATION_AVAILABLE),
                     IsNotification = surveyPackageLdot.HAS_NOTIFICATION,
@@ -191,6 +193,7 @@ namespace GenericApp.Timing
                 };
                 SURVEY_PACKAGE_EVENT.InsertItem(spe2);
                 lastIndex++;
+                dayOfSurvey++;
             }
         }
 

@@ -201,7 +201,7 @@ private void SetCurrentSurevyPackageEventId()
                                .Where(s => s.SURVEY_PACKAGE_ID == currentStudyInfoLdot.SURVEY_PACKAGE_ID).ToList();
 
     CurrentSurveyPackageEventId = subjectEvents.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0)
-        ? subjectEvents.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+        ? subjectEvents.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 }
 
 private void CheckToCreateNewSurveyPackageEvents()

@@ -161,13 +161,13 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).Take(eventsNr).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             //beep
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(GetTotalNrOfEventsToSkip()).Take(beepEventsNr).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 
@@ -424,7 +424,7 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(70).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
 
 
@@ -432,7 +432,7 @@ namespace GenericApp.Timing
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Take(70).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 

@@ -195,13 +195,13 @@ namespace GenericApp.Timing
             IsMorningQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriod.Any(e => DateTime.Now >= e.STARTDATE
                                                                                          && DateTime.Now <= e.ENDDATE &&
                                                                                          e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             var surveyPackageEventsOfCurrentPeriodBeep =
                 Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(totalNrOfEventsToSkip).Take(nrOfBeepSurveyEventsInCurrentPeriod).ToList();
             IsBeepQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriodBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
             CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled
-                ? surveyPackageEventsOfCurrentPeriodBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE).SURVEY_PACKAGE_EVENT_ID
+                ? surveyPackageEventsOfCurrentPeriodBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID
                 : 0;
         }
 

@@ -561,6 +561,7 @@ namespace GenericApp.ViewModel
                         var pageToStart = AppSettings.GetInstance().SubjectId + "$" + question.SurveyId + "$" + question.SurveyId + "$" + pageToShow1 + "$" + question.SurveyId;
                         CustomLogging.Log(AppSettings.GetInstance().SubjectId, "MessagingCenter StartPage called in RadioButtonClickedValue1, PageViewModel, pageToStart: " + pageToStart);
                         MessagingCenter.Send(this, "StartPage", pageToStart);
+                        return;
                     }
                 }
             }
@@ -579,6 +580,7 @@ namespace GenericApp.ViewModel
                         var pageToStart = AppSettings.GetInstance().SubjectId + "$" + question.SurveyId + "$" + question.SurveyId + "$" + nextPageId + "$" + question.SurveyId;
                         CustomLogging.Log(AppSettings.GetInstance().SubjectId, "MessagingCenter StartPage called in ButtonRadioButtonListClickedValueNo (TimedPage), PageViewModel, pageToStart: " + pageToStart);
                         MessagingCenter.Send(this, "StartPage", pageToStart);
+                        return;
                     }
                     else
                     {
@@ -593,6 +595,7 @@ namespace GenericApp.ViewModel
                             var pageToStart = AppSettings.GetInstance().SubjectId + "$" + question.SurveyId + "$" + question.SurveyId + "$" + pageToShow2 + "$" + question.SurveyId;
                             CustomLogging.Log(AppSettings.GetInstance().SubjectId, "MessagingCenter StartPage called in ButtonRadioButtonListClickedValueNo, PageViewModel, pageToStart: " + pageToStart);
                             MessagingCenter.Send(this, "StartPage", pageToStart);
+                            return;
                         }
                     }
                 }
@@ -681,7 +684,7 @@ namespace GenericApp.ViewModel
 
         private void CreateButtonsAtEndOfPageStackLayout()
         {
-            ButtonsAtEndOfPage = new StackLayout
+            ButtonsAtEndOfPage = ButtonsAtEndOfPage ?? new StackLayout
             {
                 VerticalOptions = LayoutOptions.End,
                 HorizontalOptions = LayoutOptions.FillAndExpand,

@@ -130,7 +130,7 @@ namespace GenericApp.ViewModel
                         var itemValue = items.FirstOrDefault(qv => qv.BLOCK_SEQ == blockSequenceId);
                         if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
 
-                        TableGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
+                        if (TableGrid.RowDefinitions.Count <= column) TableGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
                         CreateLabel(itemValue?.QUESTION_VALUE, column, row);
                         if (row == 0)
                         {
@@ -206,7 +206,7 @@ namespace GenericApp.ViewModel
             }
             for (var index = 0; index < rowLength; index++)
             {
-                CreateDeleteButton("X", index + 1, blockSeqenceIds[index], 3, Convert.ToInt32(Question.Comment), medicineNames[index], Question.SurveyId,
+                CreateDeleteButton("X", index + 1, blockSeqenceIds[index], columnIndex, Convert.ToInt32(Question.Comment), medicineNames[index], Question.SurveyId,
                     blockQuestions.First(), questions.ToList());
             }
         }
