@@ -64,6 +64,7 @@ namespace SurveyApp.Tests
         /// (screening days are notifications 1-14, treatment days 15-70).
         /// </summary>
         [Theory]
+        [InlineData(28, Status.PreStudy, "Het onderzoek is nog niet begonnen.", 1, 0, 0)]
         [InlineData(21, Status.SurveyNotStartedYet, "De pre-onderzoeksperiode begint op {0}", 1, 14, 3)]
         [InlineData(22, Status.SurveyOngoing, "", 1, 14, -2)]
         [InlineData(23, Status.WaitingForInclusion, "De onderzoeker neemt contact met u op. Door op de onderstaande knop te klikken kunt u kijken of er al een startdatum voor de onderzoeksperiode bekend is.", 1, 14, -20)]

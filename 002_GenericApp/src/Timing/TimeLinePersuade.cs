@@ -117,7 +117,7 @@ namespace GenericApp.Timing
         {
             var currentDate = DateTime.Now.Date;
 			var firstPackageEvent = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId)
-				.First(sp => sp.LDOT_SETFINISHED_EAID == EventActionsPersuade.ScreeningEventActionIds.Last().Key);
+				.FirstOrDefault(sp => sp.LDOT_SETFINISHED_EAID == EventActionsPersuade.ScreeningEventActionIds.Last().Key);
 
 			//PRE-STUDY
 			if (Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId)

@@ -15,6 +15,7 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (25, 2, '15.0000025'),  -- treatment day 10 (of 0-55)
     (26, 2, '15.0000026'),  -- treatment ended 15 days ago
     (27, 2, '15.0000027'),  -- screening day 2 (the questionnaire tests)
+    (28, 2, '15.0000028'),  -- no screening date yet
     (30, 2, '15.0000030'),  -- screening ended yesterday: 10 days finished, score 4
     (31, 2, '15.0000031'),  -- screening ended yesterday: 10 days finished, score 2
     (32, 2, '15.0000032');  -- screening ended yesterday: 7 days finished, score 5
