@@ -5,6 +5,7 @@ using GenericApp;
 using GenericApp.Timing;
 using GenericApp.ViewModel;
 using SurveyEngine;
+using SurveyEngine.Database;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Other;
 using Xunit;
@@ -257,6 +258,35 @@ namespace SurveyApp.Tests
                 Assert.Equal(deactivated.OrderBy(id => id), Study.Registered(_service, 60, deactivated));
 
                 Assert.Equal(events.Take(70).Select((e, i) => (Id: i + 1, e.STARTDATE, Title: "Beep " + (i % 10 + 1))).Where(n => n.STARTDATE > now), Study.Alarms());
+            }
+        }
+
+        /// <summary>
+        /// Measure Linaclotide and Dortebex started without a connection before any start date was
+        /// stored: the study has not started.
+        /// </summary>
+        [Theory]
+        [InlineData(Project.MeasureLinaclotide, 5, 57)]
+        [InlineData(Project.MeasureDortebex, 6, 65)]
+        public void MeasureLinaclotideAndDortebexWithoutStartDatesOfflineAreBeforeTheStudy(Project project, int studyId, int subjectId)
+        {
+            using (Study.LogIn(project, studyId, subjectId))
+            {
+                using (var connection = Xamarin.Forms.DependencyService.Get<ISQLiteDatabase>().GetConnection())
+                {
+                    connection.DeleteAll<STARTDATE_ITEM>();
+                }
+                Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", "http://127.0.0.1:" + QuestionEngineFixture.FreePort() + "/");
+                try
+                {
+                    Factory.TimeLine.Update();
+                    Assert.Equal(Status.PreStudy, Factory.TimeLine.CurrentStatus);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", _service.Address);
+                    Connectivity.GetInstance().CheckConnectionAvailability();
+                }
             }
         }
 

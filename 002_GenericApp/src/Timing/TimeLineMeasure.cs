@@ -193,14 +193,14 @@ namespace GenericApp.Timing
             #region CurrentStatus != Status.SurveyOngoing
 
             //Set status
-            if (DateTime.Now < startDates.First())
+            if (DateTime.Now < startDates.FirstOrDefault())
             {
                 CurrentStatus = Status.SurveyNotStartedYet;
                 CurrentStudyPeriod = 1;
                 return;
             }
 
-            if (startDates.Last() != DateTime.MinValue)
+            if (startDates.LastOrDefault() != DateTime.MinValue)
             {
                 if (DateTime.Now > startDates.Last().AddDays(NrOfStudyDays))
                 {

@@ -222,14 +222,14 @@ namespace GenericApp.Timing
             SetStartDates();
             var startDateItems = STARTDATE_ITEM.GetItems().Select(s => s.TimeStamp).ToList();
 
-            if (DateTime.Now < startDateItems.First()) //nog helemaal niks ingevuld:
+            if (DateTime.Now < startDateItems.FirstOrDefault()) //nog helemaal niks ingevuld:
             {
                 CurrentStatus = Status.SurveyNotStartedYet;
                 CurrentStudyPeriod = 1;
                 return;
             }
 
-            if (startDateItems.Last() != DateTime.MinValue)
+            if (startDateItems.LastOrDefault() != DateTime.MinValue)
             {
                 if (DateTime.Now > startDateItems.Last().AddDays(NrOfStudyDays))
                 {

@@ -8,7 +8,8 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (61, 6, '15.0000061'),  -- the week starts in 2 days
     (62, 6, '15.0000062'),  -- the week ended
     (63, 6, '15.0000063'),  -- no start date yet
-    (64, 6, '15.0000064');  -- the week started 2 days ago (the questionnaire tests)
+    (64, 6, '15.0000064'),  -- the week started 2 days ago (the questionnaire tests)
+    (65, 6, '15.0000065');  -- no start date yet (the offline test)
 
 INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, REGISTRATION_DATE) VALUES
     (60, 969, datetime('now', 'localtime', 'start of day', '-2 days')),

@@ -11,7 +11,8 @@ INSERT INTO SUBJECT (ID, STUDY_ID, REGISTRATION_ID) VALUES
     (53, 5, '15.0000053'),  -- periods 1 and 2 over, period 3 not planned yet
     (54, 5, '15.0000054'),  -- all three periods over
     (55, 5, '15.0000055'),  -- no start date yet
-    (56, 5, '15.0000056');  -- period 1 started 2 days ago (the questionnaire tests)
+    (56, 5, '15.0000056'),  -- period 1 started 2 days ago (the questionnaire tests)
+    (57, 5, '15.0000057');  -- no start date yet (the offline test)
 
 INSERT INTO SUBJECT_EVENT_ACTION_REGISTRY (SUBJECT_ID, STUDY_EVENT_ACTION_ID, REGISTRATION_DATE) VALUES
     (50, 969, datetime('now', 'localtime', 'start of day', '-10 days')),
