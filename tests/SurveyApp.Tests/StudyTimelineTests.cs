@@ -29,8 +29,9 @@ namespace SurveyApp.Tests
 
         /// <summary>
         /// Fortitude: the General timeline's periods from the start dates, each period's questionnaires
-        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, and a notification
-        /// for each questionnaire to come while a period runs or is about to start.
+        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, a notification
+        /// for each questionnaire to come while a period runs or is about to start, and no decision
+        /// of period 1's formula before its last day.
         /// </summary>
         [Theory]
         [InlineData(70, Status.PreStudy, 0, "Fortitude begint binnenkort met periode 1.", 0, 0, 0)]
@@ -56,6 +57,7 @@ namespace SurveyApp.Tests
                     .Select(d => (Id: firstNotifiedEventId + d, Time: start.AddDays(d).AddHours(19), Title: "Dag " + (d + 1)))
                     .Where(n => n.Time > DateTime.Now);
                 Assert.Equal(notified, Study.Alarms());
+                Assert.Empty(Study.Registered(_service, subjectId, 4003, 4004));
             }
         }
 

@@ -71,6 +71,7 @@ public override int DayOfSurvey
         var d = DateTime.MinValue;
         switch (CurrentStatus)
         {
+            case Status.SurveyNotStartedYet:
             case Status.SurveyOngoing:
                 d = StartDate;
                 break;

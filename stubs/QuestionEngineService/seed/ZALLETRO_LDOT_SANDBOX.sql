@@ -6,12 +6,12 @@
 -- questionnaire a day for 7 days, open the whole day, with a notification at 19:00. SURVEY_ID
 -- equals SURVEY_PACKAGE_ID: the app finds a period's event actions by that id. The IDs run from 1:
 -- the app's local copy numbers its rows anew (AutoIncrement) and asks for the event actions of
--- those numbers.
+-- those numbers. Period 1 ends with a decision: 4003 when question 11 averages 1 or more, else 4004.
 INSERT INTO APP_GEN_SURVEY_PACKAGE (ID, STUDY_ID, SURVEY_ID, SURVEY_PACKAGE_ID, SURVEY_DURATION_IN_DAYS, FIRST_BLOCK_START_TIME,
                                     BLOCK_COUNT, BLOCK_SIZE, BLOCK_MINIMUM_WINDOW_SIZE, BLOCK_DURATION_AVAILABLE, START_DATE_EAID,
                                     POSITIVE_DECISION_EAID, NEGATIVE_DECISION_EAID, INCLUSION_EAID, EXCLUSION_EAID, PRELOF_EAID, LOF_EAID,
                                     DECISION_FORMULA, HAS_NOTIFICATION, NOTIFICATION_DELAY, PERIOD, IS_RANDOM) VALUES
-    (1, 4, 1, 1, 7, '2000-01-01 00:00:00', 1, 0, 0, 1439, 4001, 0, 0, 0, 0, 0, 0, NULL, 1, 1140, 1, 0),
+    (1, 4, 1, 1, 7, '2000-01-01 00:00:00', 1, 0, 0, 1439, 4001, 4003, 4004, 0, 0, 0, 0, 'average;11;0;1;1', 1, 1140, 1, 0),
     (2, 4, 2, 2, 7, '2000-01-01 00:00:00', 1, 0, 0, 1439, 4002, 0, 0, 0, 0, 0, 0, NULL, 1, 1140, 2, 0);
 
 -- A day's questionnaire: finished 4101-4107 (period 1) and 4201-4207 (period 2), not completed
