@@ -293,8 +293,8 @@ namespace SurveyApp.Tests
         }
 
         /// <summary>
-        /// Measure Linaclotide and Dortebex: status, period and text from the periods' start dates, and
-        /// the events made for the periods up to the current one.
+        /// Measure Linaclotide and Dortebex: status, period and text from the periods' start dates, the
+        /// events made for the periods up to the current one, and their labels' text centred.
         /// </summary>
         [Theory]
         [InlineData(Project.MeasureLinaclotide, 5, 51, Status.SurveyNotStartedYet, 1, "Periode 1 begint op {0}", 2, 77)]
@@ -316,6 +316,8 @@ namespace SurveyApp.Tests
                 Assert.Equal(period, ((dynamic)Factory.TimeLine).CurrentStudyPeriod);
                 Assert.Equal(string.Format(text, start.Day + "-" + start.Month + "-" + start.Year), Factory.TimeLine.DisplayText);
                 Assert.Equal(eventCount, SURVEY_PACKAGE_EVENT.GetItems().Count());
+                Assert.All(new[] { Factory.UiSettings.LabelStyleNormal, Factory.UiSettings.LabelStyleMedium },
+                    style => Assert.Equal(Xamarin.Forms.TextAlignment.Center, new Xamarin.Forms.Label { Style = style }.HorizontalTextAlignment));
             }
         }
     }

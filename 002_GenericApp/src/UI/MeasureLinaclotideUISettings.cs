@@ -83,7 +83,7 @@ namespace GenericApp.UI
                 result.Setters.Add (new Setter { Property = Label.TextColorProperty, Value = Color.FromHex (ColorGreen) });
                 result.Setters.Add (new Setter { Property = Label.FontSizeProperty, Value = 20 });
                 result.Setters.Add (new Setter { Property = Label.FontFamilyProperty, Value = FontFamily });
-                result.Setters.Add (new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = LayoutOptions.Center });
+                result.Setters.Add (new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = TextAlignment.Center });
                 return result;
             }
         }
@@ -94,7 +94,7 @@ namespace GenericApp.UI
                 result.Setters.Add (new Setter { Property = Label.TextColorProperty, Value = Color.FromHex (ColorGreen) });
                 result.Setters.Add (new Setter { Property = Label.FontSizeProperty, Value = 15 });
                 result.Setters.Add (new Setter { Property = Label.FontFamilyProperty, Value = FontFamily });
-                result.Setters.Add (new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = LayoutOptions.Center });
+                result.Setters.Add (new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = TextAlignment.Center });
                 return result;
             }
         }
