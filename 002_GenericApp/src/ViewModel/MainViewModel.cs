@@ -449,6 +449,7 @@ namespace GenericApp.ViewModel
                         // The survey 1 flag takes the beep result; raising CanExecuteChanged on
                         // both commands makes bound buttons read their flags again.
                         _canStartSurvey1 = isBeepQuestionnaireImageEnabled;
+                        _canStartSurvey2 = isMorningQuestionnaireImageEnabled;
                         StartSurvey1Command.RaiseCanExecuteChanged();
                         StartSurvey2Command.RaiseCanExecuteChanged();
                         
@@ -474,6 +475,7 @@ namespace GenericApp.ViewModel
 
                         VragenLijstSourceImage = enabled ? normalImage : disableImage;
                         _canStartSurvey2 = enabled;
+                        StartSurvey2Command.RaiseCanExecuteChanged();
                     } break;
                 }
             }
