@@ -103,6 +103,39 @@ namespace SurveyApp.Tests
             }
         }
 
+        /// <summary>
+        /// A medication table whose first column is a group (here the block's buttons, numbered
+        /// before the name) still lists its row with the row's delete mark.
+        /// </summary>
+        [Fact]
+        public void AMedicationTableWhoseFirstColumnIsAGroupGetsItsDeleteMarks()
+        {
+            using (var service = new TenderService())
+            using (Study.LogIn(Project.Tender, 1, 2))
+            {
+                var engine = Factory.Engine();
+                engine.Reset();
+                engine.StartSurvey(1);
+                engine.ResetSurveyPackageEventId = true;
+                var add = engine.GetNextPage(2, 1, 2);
+                add.Questions.Single(q => q.QuestionId == 51).Answer = "Movicolon";
+                engine.SaveQuestions(add.Questions, Factory.TimeLine.CurrentSurveyPackageEventId, "secret");
+                using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
+                {
+                    connection.Execute("UPDATE META_ITEM SET ITEM_ID = 49 WHERE ITEM_ID = 56");
+                    connection.Execute("UPDATE ITEM_ITEM SET CHILDITEM_ID = 49 WHERE CHILDITEM_ID = 56");
+                    connection.Execute("UPDATE ITEM_ITEM SET PARENTITEM_ID = 49 WHERE PARENTITEM_ID = 56");
+                }
+                typeof(DatabaseSync).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                Factory.TimeLine.CurrentSurveyId = 1;
+
+                var table = new TableViewModel { Question = engine.GetNextPage(1, 1, 1).Questions.Single(q => q.QuestionId == 40) };
+
+                Assert.Contains(table.TableGrid.Children.OfType<Xamarin.Forms.Label>(), l => l.Text == "Movicolon");
+                Assert.Single(table.TableGrid.Children.OfType<Xamarin.Forms.Label>(), l => l.Text == "X" && l.GestureRecognizers.Any());
+            }
+        }
+
         [Fact]
         public void TheTestQuestionnaireWarnsFirstAndStoresNothing()
         {

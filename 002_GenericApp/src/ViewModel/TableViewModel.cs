@@ -132,7 +132,7 @@ namespace GenericApp.ViewModel
 
                         TableGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
                         CreateLabel(itemValue?.QUESTION_VALUE, column, row);
-                        if (row == 0)
+                        if (rowLength == 0)
                         {
                             medicineNames.Add(itemValue?.QUESTION_VALUE);
                         }
