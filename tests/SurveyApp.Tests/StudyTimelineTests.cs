@@ -5,6 +5,7 @@ using GenericApp;
 using GenericApp.Timing;
 using GenericApp.ViewModel;
 using SurveyEngine;
+using SurveyEngine.Database;
 using SurveyEngine.Database.Model;
 using SurveyEngine.Other;
 using Xunit;
@@ -28,8 +29,9 @@ namespace SurveyApp.Tests
 
         /// <summary>
         /// Fortitude: the General timeline's periods from the start dates, each period's questionnaires
-        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, and a notification
-        /// for each questionnaire to come while a period runs or is about to start.
+        /// made once (one a day for 7 days, notified at 19:00), Fortitude's texts, a notification
+        /// for each questionnaire to come while a period runs or is about to start, and no decision
+        /// of period 1's formula before its last day.
         /// </summary>
         [Theory]
         [InlineData(70, Status.PreStudy, 0, "Fortitude begint binnenkort met periode 1.", 0, 0, 0)]
@@ -55,6 +57,7 @@ namespace SurveyApp.Tests
                     .Select(d => (Id: firstNotifiedEventId + d, Time: start.AddDays(d).AddHours(19), Title: "Dag " + (d + 1)))
                     .Where(n => n.Time > DateTime.Now);
                 Assert.Equal(notified, Study.Alarms());
+                Assert.Empty(Study.Registered(_service, subjectId, 4003, 4004));
             }
         }
 
@@ -64,6 +67,7 @@ namespace SurveyApp.Tests
         /// (screening days are notifications 1-14, treatment days 15-70).
         /// </summary>
         [Theory]
+        [InlineData(28, Status.PreStudy, "Het onderzoek is nog niet begonnen.", 1, 0, 0)]
         [InlineData(21, Status.SurveyNotStartedYet, "De pre-onderzoeksperiode begint op {0}", 1, 14, 3)]
         [InlineData(22, Status.SurveyOngoing, "", 1, 14, -2)]
         [InlineData(23, Status.WaitingForInclusion, "De onderzoeker neemt contact met u op. Door op de onderstaande knop te klikken kunt u kijken of er al een startdatum voor de onderzoeksperiode bekend is.", 1, 14, -20)]
@@ -260,8 +264,37 @@ namespace SurveyApp.Tests
         }
 
         /// <summary>
-        /// Measure Linaclotide and Dortebex: status, period and text from the periods' start dates, and
-        /// the events made for the periods up to the current one.
+        /// Measure Linaclotide and Dortebex started without a connection before any start date was
+        /// stored: the study has not started.
+        /// </summary>
+        [Theory]
+        [InlineData(Project.MeasureLinaclotide, 5, 57)]
+        [InlineData(Project.MeasureDortebex, 6, 65)]
+        public void MeasureLinaclotideAndDortebexWithoutStartDatesOfflineAreBeforeTheStudy(Project project, int studyId, int subjectId)
+        {
+            using (Study.LogIn(project, studyId, subjectId))
+            {
+                using (var connection = Xamarin.Forms.DependencyService.Get<ISQLiteDatabase>().GetConnection())
+                {
+                    connection.DeleteAll<STARTDATE_ITEM>();
+                }
+                Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", "http://127.0.0.1:" + QuestionEngineFixture.FreePort() + "/");
+                try
+                {
+                    Factory.TimeLine.Update();
+                    Assert.Equal(Status.PreStudy, Factory.TimeLine.CurrentStatus);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", _service.Address);
+                    Connectivity.GetInstance().CheckConnectionAvailability();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Measure Linaclotide and Dortebex: status, period and text from the periods' start dates, the
+        /// events made for the periods up to the current one, and their labels' text centred.
         /// </summary>
         [Theory]
         [InlineData(Project.MeasureLinaclotide, 5, 51, Status.SurveyNotStartedYet, 1, "Periode 1 begint op {0}", 2, 77)]
@@ -283,6 +316,8 @@ namespace SurveyApp.Tests
                 Assert.Equal(period, ((dynamic)Factory.TimeLine).CurrentStudyPeriod);
                 Assert.Equal(string.Format(text, start.Day + "-" + start.Month + "-" + start.Year), Factory.TimeLine.DisplayText);
                 Assert.Equal(eventCount, SURVEY_PACKAGE_EVENT.GetItems().Count());
+                Assert.All(new[] { Factory.UiSettings.LabelStyleNormal, Factory.UiSettings.LabelStyleMedium },
+                    style => Assert.Equal(Xamarin.Forms.TextAlignment.Center, new Xamarin.Forms.Label { Style = style }.HorizontalTextAlignment));
             }
         }
     }
