@@ -2,7 +2,10 @@ extern alias QuestionEngineStandIn;
 
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading;
+using Microsoft.Data.Sqlite;
 using QuestionEngineStandIn::QuestionEngineService;
 using SurveyEngine;
 using SurveyEngine.Database;
@@ -86,6 +89,42 @@ namespace SurveyApp.Tests
             try
             {
                 Assert.False(new ZalletroDatabase().CheckConnection());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS", _fixture.Address);
+            }
+        }
+
+        /// <summary>
+        /// A call that gets no reply in time, or fails, returns no result; and the late reply of a
+        /// call answers no later call on the same instance (the service's database is busy a while).
+        /// </summary>
+        [Fact]
+        public void ACallWithoutAReplyReturnsNoResultAndALateReplyAnswersNoLaterCall()
+        {
+            new ZalletroDatabase().GetSubjectID("-", 1);
+            var database = new ZalletroDatabase();
+            var query = "select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = 2 AND STUDY_EVENT_ACTION_ID = 1000";
+            using (var busy = new SqliteConnection("Data Source=" + Path.Combine(_fixture.DataFolder, Constants.ConnectionNameLdot + ".db") + ";Mode=ReadWrite;Pooling=False"))
+            using (var command = busy.CreateCommand())
+            {
+                busy.Open();
+                command.CommandText = "BEGIN EXCLUSIVE";
+                command.ExecuteNonQuery();
+                Assert.False(database.RetrieveStartDate(2, 1000, out _));
+            }
+            Thread.Sleep(2000);
+
+            Assert.True(database.RetrieveKeys(query, Constants.ConnectionNameLdot, out var keys));
+            Assert.Equal(new[] { "1000" }, keys);
+
+            Environment.SetEnvironmentVariable("QUESTION_ENGINE_ADDRESS",
+                "http://127.0.0.1:" + QuestionEngineFixture.FreePort() + QuestionEngineHost.ServicePath);
+            try
+            {
+                Assert.False(database.RetrieveKeys(query, Constants.ConnectionNameLdot, out keys));
+                Assert.Null(keys);
             }
             finally
             {

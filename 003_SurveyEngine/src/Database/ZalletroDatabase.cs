@@ -9,7 +9,6 @@ namespace SurveyEngine.Database
 {
 	public class ZalletroDatabase : IZalletroDatabase, IDatabase
 	{
-		private readonly AutoResetEvent _resetEvent = new AutoResetEvent(false);
 		private ImportDataModel _importDataModel;
 		private int _result;
 		private string _stringResult;
@@ -69,6 +68,7 @@ namespace SurveyEngine.Database
 				_dateTimeResult = DateTime.MinValue;
 				var succeeded = true;
 
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.RetrieveStartDateCompleted +=
 					(sender, args) =>
@@ -76,16 +76,17 @@ namespace SurveyEngine.Database
 						try
 						{
 							_dateTimeResult = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							succeeded = false;
+							resetEvent.Set();
 						}
 					};
 
 				wc.RetrieveStartDateAsync(subjectID, eventActionId, Constants.ConnectionNameLdot);
-				_resetEvent.WaitOne(10000);
+				succeeded = resetEvent.WaitOne(10000) && succeeded;
 
 				if (succeeded)
 				{
@@ -104,6 +105,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.GetSubjectIDCompleted +=
 					(sender, args) =>
@@ -111,17 +113,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.GetSubjectIDAsync(registrationId, Constants.ConnectionNameLdot);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -136,6 +139,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.GetSubjectIDForStudyCompleted +=
 					(sender, args) =>
@@ -143,17 +147,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.GetSubjectIDForStudyAsync(registrationId, studyId, Constants.ConnectionNameLdot);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -168,6 +173,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.GetStudyIDCompleted +=
 					(sender, args) =>
@@ -175,17 +181,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.GetStudyIDAsync(subjectId, Constants.ConnectionNameLdot);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -200,6 +207,7 @@ namespace SurveyEngine.Database
 			_stringResult = string.Empty;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.GetRegistrationIdCompleted +=
 					(sender, args) =>
@@ -207,17 +215,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_stringResult = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_stringResult = string.Empty;
+							resetEvent.Set();
 						}
 					};
 
 				wc.GetRegistrationIdAsync(subjectId, Constants.ConnectionNameLdot);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -235,6 +244,7 @@ namespace SurveyEngine.Database
 
 				try
 				{
+					var resetEvent = new AutoResetEvent(false);
 					var wc = new QuestionEngineClient();
 					wc.GetDataTableCompleted +=
 						(sender, args) =>
@@ -242,17 +252,18 @@ namespace SurveyEngine.Database
 							try
 							{
 								_importDataModel = args.Result;
-								_resetEvent.Set();
+								resetEvent.Set();
 							}
 							catch (Exception)
 							{
 								_importDataModel = new ImportDataModel();
+								resetEvent.Set();
 							}
 						};
 
 					wc.GetDataTableAsync(tableName, Constants.ConnectionNameEnq);
 
-					_resetEvent.WaitOne(20000);
+					resetEvent.WaitOne(20000);
 				}
 				catch (Exception)
 				{
@@ -275,6 +286,7 @@ namespace SurveyEngine.Database
 
 				try
 				{
+					var resetEvent = new AutoResetEvent(false);
 					var wc = new QuestionEngineClient();
 					wc.GetQueryDataTableCompleted +=
 						(sender, args) =>
@@ -282,17 +294,18 @@ namespace SurveyEngine.Database
 							try
 							{
 								_importDataModel = args.Result;
-								_resetEvent.Set();
+								resetEvent.Set();
 							}
 							catch (Exception)
 							{
 								_importDataModel = new ImportDataModel();
+								resetEvent.Set();
 							}
 						};
 
 					wc.GetQueryDataTableAsync(query, connectionName);
 
-					_resetEvent.WaitOne(20000);
+					resetEvent.WaitOne(20000);
 				}
 				catch (Exception)
 				{
@@ -312,6 +325,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var client = new QuestionEngineClient();
 				client.ExecuteNonQueryCompleted +=
 					(sender, args) =>
@@ -319,17 +333,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				client.ExecuteNonQueryAsync(query, Constants.ConnectionNameEnq);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -344,6 +359,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.ExecuteInsertCompleted +=
 					(sender, args) =>
@@ -351,17 +367,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.ExecuteInsertAsync(tableName, valuesToSet, Constants.ConnectionNameEnq);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -374,11 +391,13 @@ namespace SurveyEngine.Database
 		public bool RetrieveKeys(string query, string connectionString, out List<string> keys)
 		{
 			keys = null;
+			_listResult = null;
 
 			bool result = false;
 
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.RetrieveKeysCompleted +=
 					(sender, args) =>
@@ -386,17 +405,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_listResult = args.Result.ToList();
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							result = false;
+							resetEvent.Set();
 						}
 					};
 
 				wc.RetrieveKeysAsync(query, connectionString);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 
 				if (_listResult != null)
 				{
@@ -416,6 +436,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				QuestionEngineClient wc = new QuestionEngineClient();
 				wc.ExecuteScalarIntCompleted +=
 					(sender, args) =>
@@ -423,17 +444,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.ExecuteScalarIntAsync(query, Constants.ConnectionNameEnq);
 
-				_resetEvent.WaitOne(2500);
+				resetEvent.WaitOne(2500);
 			}
 			catch (Exception)
 			{
@@ -446,13 +468,14 @@ namespace SurveyEngine.Database
 		{
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.UpdateOrInsertImportDataModelCompleted +=
 					(sender, args) =>
 					{
 						try
 						{
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
@@ -461,7 +484,7 @@ namespace SurveyEngine.Database
 
 				wc.UpdateOrInsertImportDataModelAsync(importDataRowModel, Constants.ConnectionNameEnq);
 
-				_resetEvent.WaitOne(2000);
+				resetEvent.WaitOne(2000);
 			}
 			catch (Exception)
 			{
@@ -473,6 +496,7 @@ namespace SurveyEngine.Database
 			_result = -1;
 			try
 			{
+				var resetEvent = new AutoResetEvent(false);
 				var wc = new QuestionEngineClient();
 				wc.IsIncludedCompleted +=
 					(sender, args) =>
@@ -480,17 +504,18 @@ namespace SurveyEngine.Database
 						try
 						{
 							_result = args.Result;
-							_resetEvent.Set();
+							resetEvent.Set();
 						}
 						catch (Exception)
 						{
 							_result = -1;
+							resetEvent.Set();
 						}
 					};
 
 				wc.IsIncludedAsync(subjectId, inclusionConfirmedEventActionId, inclusionRejectedEventActionId, Constants.ConnectionNameLdot);
 
-				_resetEvent.WaitOne(10000);
+				resetEvent.WaitOne(10000);
 			}
 			catch (Exception)
 			{
@@ -506,13 +531,14 @@ namespace SurveyEngine.Database
 			{
 				try
 				{
+					var resetEvent = new AutoResetEvent(false);
 					var wc = new QuestionEngineClient();
 					wc.SetEventActionCompleted +=
 						(sender, args) =>
 						{
 							try
 							{
-								_resetEvent.Set();
+								resetEvent.Set();
 							}
 							catch (Exception)
 							{
@@ -521,7 +547,7 @@ namespace SurveyEngine.Database
 
 					wc.SetEventActionAsync(subjectId, eventActionId, Constants.ConnectionNameLdot);
 
-					_resetEvent.WaitOne(10000);
+					resetEvent.WaitOne(10000);
 				}
 				catch (Exception)
 				{
