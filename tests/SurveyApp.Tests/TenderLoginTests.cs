@@ -10,6 +10,8 @@ using Microsoft.Data.Sqlite;
 using QuestionEngineStandIn::QuestionEngineService;
 using SurveyEngine;
 using SurveyEngine.Database;
+using SurveyEngine.Database.Model;
+using SurveyEngine.Models.Questions;
 using Xunit;
 
 namespace SurveyApp.Tests
@@ -109,6 +111,38 @@ namespace SurveyApp.Tests
                 Assert.Contains("web https://tender.example.org/uitleg", screen);
 
                 Assert.Contains("icon_test.png", device.Tap("Hoofdscherm"));
+            }
+        }
+
+        /// <summary>
+        /// The login stores the study's rows as the service has them (routing types, the main view,
+        /// the study id of the survey package items); meta items that are loaded again come for the
+        /// study that is logged in; and a study without survey packages has no event actions to fetch.
+        /// </summary>
+        [Fact]
+        public void TheLoginStoresTheStudysRowsAsTheServiceHasThem()
+        {
+            using (var service = new TenderService())
+            {
+                service.Rows(Constants.ConnectionNameEnq, "UPDATE META_ITEM SET ROUTING_TYPE = CASE ITEM_ID WHEN 101 THEN 'Stop' WHEN 102 THEN 'Delete' ELSE 'StopAndDelete' END WHERE ITEM_ID IN (101, 102, 103)");
+                using (Study.LogIn(Project.Tender, 1, 2))
+                {
+                    Assert.Equal(new[] { RoutingType.Stop, RoutingType.Delete, RoutingType.StopAndDelete },
+                        META_ITEM.GetItems().Where(m => m.ITEM_ID >= 101 && m.ITEM_ID <= 103).OrderBy(m => m.ITEM_ID).Select(m => m.ROUTING_TYPE));
+                    Assert.Equal("MainViewTender", STUDY_INFO.GetItem(1).MAIN_VIEW);
+                    Assert.All(SURVEY_PACKAGE_ITEM.GetItems(), i => Assert.Equal(1, i.STUDY_ID));
+
+                    using (var connection = Xamarin.Forms.DependencyService.Get<ISQLiteDatabase>().GetConnection())
+                    {
+                        connection.DeleteAll<META_ITEM>();
+                    }
+                    typeof(DatabaseSync).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                    Assert.Equal(service.Rows(Constants.ConnectionNameEnq, "SELECT ITEM_ID FROM META_ITEM WHERE STUDY_ID = 1 ORDER BY ITEM_ID"),
+                        DatabaseSync.GetInstance().MetaItems().OrderBy(m => m.ITEM_ID).Select(m => m.ITEM_ID.ToString()));
+
+                    LDOT_EVENT_ACTIONS.Synchronize(new ZalletroDatabase(), 2);
+                    Assert.NotEmpty(LDOT_EVENT_ACTIONS.GetItems(1, 100));
+                }
             }
         }
 

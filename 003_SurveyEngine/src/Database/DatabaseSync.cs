@@ -140,8 +140,8 @@ namespace SurveyEngine.Database
             if (_metaItems != null && _metaItems.Any())
                 return _metaItems;
 
-            // Synchronises with the fixed value 101 rather than the StudyId from settings.
-            META_ITEM.Synchronize(new ZalletroDatabase(), 101);
+            META_ITEM.Synchronize(new ZalletroDatabase(),
+                CrossSettings.Current.GetValueOrDefault("StudyId", 0));
 
             _metaItems = META_ITEM.GetItems();
 

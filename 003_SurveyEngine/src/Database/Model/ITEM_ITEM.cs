@@ -57,7 +57,8 @@ namespace SurveyEngine.Database.Model
                         EVALUATION = Convert.ToString(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "EVALUATION")).Value),
                         INSERT_DATETIME = Convert.ToDateTime(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "INSERT_DATETIME")).Value),
                         UPDATE_DATETIME = Convert.ToDateTime(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "UPDATE_DATETIME")).Value),
-                        USER_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "USER_ID")).Value)
+                        USER_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "USER_ID")).Value),
+                        STUDY_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModels.ImportDataItemModels.First(id => id.ColumnName == "STUDY_ID")).Value)
                     };
 
                     itemList.Add(item);

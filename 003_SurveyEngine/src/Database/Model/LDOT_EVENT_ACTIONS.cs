@@ -44,6 +44,7 @@ namespace SurveyEngine.Database.Model
                 connection.Execute($"Delete from LDOT_EVENT_ACTIONS WHERE STUDY_ID == {studyId}");
 
                 var surveyPackageLdots = SURVEY_PACKAGE_LDOT.GetItems(studyId);
+                if (!surveyPackageLdots.Any()) return;
                 var inStatementData = new System.Text.StringBuilder("(");
 
                 foreach (var surveyPackageLdot in surveyPackageLdots)

@@ -174,6 +174,7 @@ namespace SurveyEngine.Database.Model
                         INSERT_DATETIME = System.Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "INSERT_DATETIME").Value),
                         UPDATE_DATETIME = System.Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "UPDATE_DATETIME").Value),
                         USER_ID = System.Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "USER_ID").Value),
+                        STUDY_ID = System.Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "STUDY_ID").Value),
                         IS_STOP_QUESTION = System.Convert.ToBoolean(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "IS_STOP_QUESTION").Value),
                         IS_DELETE_QUESTION = System.Convert.ToBoolean(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "IS_DELETE_QUESTION").Value),
                         SHOW_ALL_FOR_STUDY = System.Convert.ToBoolean(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "SHOW_ALL_FOR_STUDY").Value),
@@ -186,10 +187,10 @@ namespace SurveyEngine.Database.Model
                             obj.ROUTING_TYPE = Models.Questions.RoutingType.Stop;
                             break;
                         case "Delete":
-                            obj.ROUTING_TYPE = Models.Questions.RoutingType.Stop;
+                            obj.ROUTING_TYPE = Models.Questions.RoutingType.Delete;
                             break;
                         case "StopAndDelete":
-                            obj.ROUTING_TYPE = Models.Questions.RoutingType.Stop;
+                            obj.ROUTING_TYPE = Models.Questions.RoutingType.StopAndDelete;
                             break;
                         default:
                             obj.ROUTING_TYPE = Models.Questions.RoutingType.NA;

@@ -47,6 +47,7 @@ namespace SurveyEngine.Database.Model
                     ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "ID").Value),
                     NAME = importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "NAME").Value.ToString(),
                     STUDY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "STUDY_ID").Value),
+                    MAIN_VIEW = importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "MAIN_VIEW").Value?.ToString(),
                     LAYOUT = importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "LAYOUT").Value.ToString(),
                     TEST_SURVEY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "TEST_SURVEY_ID").Value),
                     START_SURVEY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "START_SURVEY_ID").Value)
