@@ -98,6 +98,7 @@ namespace SurveyEngine.Database.Model
                         UPDATE_DATETIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "UPDATE_DATETIME")).Value),
                         USER_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "USER_ID")).Value),
                         ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "ID")).Value),
+                        STUDY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "STUDY_ID")).Value),
 
                     };
 

@@ -159,7 +159,8 @@ namespace SurveyEngine.Database.Model
                         EVALUATION = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "EVALUATION")).Value),
                         INSERT_DATETIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "INSERT_DATETIME")).Value),
                         UPDATE_DATETIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "UPDATE_DATETIME")).Value),
-                        USER_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "USER_ID")).Value)
+                        USER_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "USER_ID")).Value),
+                        STUDY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => (id.ColumnName == "STUDY_ID")).Value)
                     };
 
                     items.Add(item);

@@ -6,7 +6,7 @@ namespace SurveyEngine.Database.Model
 {
     public class SURVEY_PACKAGE_LDOT
     {
-        [SQLite.PrimaryKey, SQLite.AutoIncrement]
+        [SQLite.PrimaryKey]
         public int ID { get; set; }
 
         public int STUDY_ID { get; set; }
