@@ -124,7 +124,7 @@ namespace SurveyApp.Tests
 
         /// <summary>
         /// Pages come by their number; a page whose questions are all hidden by routing (160 answered
-        /// Nee hides 165, page 6's only question) is passed for the next.
+        /// Nee hides 165, page 6's only question) is passed for the next; the page after the last has none.
         /// </summary>
         [Fact]
         public void PagesFollowInOrderAndAPageWhoseQuestionsRoutingHidesIsSkipped()
@@ -146,6 +146,26 @@ namespace SurveyApp.Tests
                 var next = engine.GetNextPage(6, 100, 6);
                 Assert.Equal(7, next.PageId);
                 Assert.Contains(next.Questions, q => q.QuestionId == 170);
+                Assert.Empty(engine.GetNextPage(10, 100, 10).Questions);
+            }
+        }
+
+        /// <summary>
+        /// A label shown as a button is a page button only with the comment type Page; without a
+        /// comment type it is a label.
+        /// </summary>
+        [Fact]
+        public void ALabelShownAsAButtonWithoutCommentTypeIsALabel()
+        {
+            using (var service = new TenderService())
+            using (Study.LogIn(Project.Tender, 1, 2))
+            {
+                var label = DatabaseSync.GetInstance().MetaItems().Single(m => m.ITEM_ID == 110);
+                label.QUESTION_COMMENT_TYPE = null;
+
+                var question = Questions.GetQuestions(DatabaseSync.GetInstance().ItemItems(), DatabaseSync.GetInstance().MetaItems(), DatabaseSync.GetInstance().Scales(), new System.Collections.Generic.List<int> { 110 }).Single();
+
+                Assert.Equal(ControlType.Label, question.ControlType);
             }
         }
 

@@ -118,7 +118,7 @@ namespace SurveyEngine.Other
                 Questions = questions
             };
 
-            var hideAll = true;
+            var hideAll = questions.Any();
             foreach (var question in questions)
             {
                 if (question.ControlType != ControlType.Group && question.DisplayType == DisplayType.ButtonsAtEndOfPage)

@@ -381,7 +381,7 @@ namespace SurveyEngine.Models.Questions
             switch (controlTypeString.ToLower())
             {
                 case "label":
-                    if (!string.IsNullOrEmpty(displayType) && displayType.ToLower() == "button" && questionCommentType.ToLower() == "page")
+                    if (!string.IsNullOrEmpty(displayType) && displayType.ToLower() == "button" && questionCommentType?.ToLower() == "page")
                     {
                         controlType = ControlType.PageButton;
                         question = new PageButton();
