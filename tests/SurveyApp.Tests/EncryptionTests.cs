@@ -20,5 +20,21 @@ namespace SurveyApp.Tests
                 Assert.NotEqual(answer, Encryption.DecryptAnswer(encrypted, "other"));
             }
         }
+
+        /// <summary>
+        /// The salt that CreateSalt returns is the stored one that the keys are derived from, also
+        /// when its random bytes are no valid UTF-16 (about one salt in five).
+        /// </summary>
+        [Fact]
+        public void TheSaltReturnedIsTheSaltStored()
+        {
+            TestHome.Use();
+            for (var i = 0; i < 50; i++)
+            {
+                var salt = Encryption.CreateSalt();
+
+                Assert.Equal(System.Text.Encoding.Unicode.GetBytes(Plugin.Settings.CrossSettings.Current.GetValueOrDefault<string>("Salt", null)), salt);
+            }
+        }
     }
 }

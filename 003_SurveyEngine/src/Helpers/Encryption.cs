@@ -63,7 +63,7 @@ namespace SurveyEngine.Helpers
         {
             var bytes = WinRTCrypto.CryptographicBuffer.GenerateRandom(16);
             CrossSettings.Current.AddOrUpdateValue("Salt", GetString(bytes));
-            return bytes;
+            return GetSalt();
         }
 
         private static byte[] GetSalt()
