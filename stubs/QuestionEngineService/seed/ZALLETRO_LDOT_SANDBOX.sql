@@ -4,9 +4,9 @@
 
 -- The survey periods (General timeline), one row each, with the event action of its start date: one
 -- questionnaire a day for 7 days, open the whole day, with a notification at 19:00. SURVEY_ID
--- equals SURVEY_PACKAGE_ID: the app finds a period's event actions by that id. The IDs run from 1:
--- the app's local copy numbers its rows anew (AutoIncrement) and asks for the event actions of
--- those numbers. Period 1 ends with a decision: 4003 when question 11 averages 1 or more, else 4004.
+-- equals SURVEY_PACKAGE_ID: the app finds a period's event actions by that id. The app's local
+-- copy keeps these IDs and asks for the event actions of each row by its ID. Period 1 ends with
+-- a decision: 4003 when question 11 averages 1 or more, else 4004.
 INSERT INTO APP_GEN_SURVEY_PACKAGE (ID, STUDY_ID, SURVEY_ID, SURVEY_PACKAGE_ID, SURVEY_DURATION_IN_DAYS, FIRST_BLOCK_START_TIME,
                                     BLOCK_COUNT, BLOCK_SIZE, BLOCK_MINIMUM_WINDOW_SIZE, BLOCK_DURATION_AVAILABLE, START_DATE_EAID,
                                     POSITIVE_DECISION_EAID, NEGATIVE_DECISION_EAID, INCLUSION_EAID, EXCLUSION_EAID, PRELOF_EAID, LOF_EAID,
