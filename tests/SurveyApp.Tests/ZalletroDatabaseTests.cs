@@ -103,6 +103,7 @@ namespace SurveyApp.Tests
         [Fact]
         public void ACallWithoutAReplyReturnsNoResultAndALateReplyAnswersNoLaterCall()
         {
+            // A first call makes the service create its LDOT database, which the test then holds busy.
             new ZalletroDatabase().GetSubjectID("-", 1);
             var database = new ZalletroDatabase();
             var query = "select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = 2 AND STUDY_EVENT_ACTION_ID = 1000";

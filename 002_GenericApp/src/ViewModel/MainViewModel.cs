@@ -446,8 +446,8 @@ namespace GenericApp.ViewModel
                             isBeepQuestionnaireImageEnabled = false;
                         }
 
-                        // The survey 1 flag takes the beep result; raising CanExecuteChanged on
-                        // both commands makes bound buttons read their flags again.
+                        // The survey 1 flag takes the beep result and the survey 2 flag the morning
+                        // result; raising CanExecuteChanged on both makes bound buttons read them again.
                         _canStartSurvey1 = isBeepQuestionnaireImageEnabled;
                         _canStartSurvey2 = isMorningQuestionnaireImageEnabled;
                         StartSurvey1Command.RaiseCanExecuteChanged();
