@@ -1,6 +1,6 @@
 /*
  * Stand-in for the QuestionEngine server, which can't be had here: the server side of the contract
- * that the app's generated client (003_SurveyEngine/src/QuestionEngineServiceReference) calls, with
+ * that the app's generated client (SurveyEngine/src/QuestionEngineServiceReference) calls, with
  * the same operation names, Actions and parameter names, in synchronous form.
  */
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 -- Stand-in for the QuestionEngine server, which can't be had here: the tables of an ENQ database
 -- (questionnaires, translations, answers; connection names like TENDER_ENQ_PRO), with the columns
--- that the app reads (the InsertItems/Synchronize methods of 003_SurveyEngine/src/Database/Model)
+-- that the app reads (the InsertItems/Synchronize methods of SurveyEngine/src/Database/Model)
 -- and writes. Dates are DATETIME columns (the service returns them as DateTime); yes/no columns
 -- hold 0/1.
 
