@@ -1,5 +1,5 @@
 /*
- * Stand-in for the smaller Android namespaces that 001_AppDroid names: Android.Media
+ * Stand-in for the smaller Android namespaces that AppDroid names: Android.Media
  * (RingtoneManager), Android.Net (Uri), Java.Lang (JavaSystem), and Android.Util, Android.Views and
  * Android.Graphics, whose using lines need the namespaces to exist (one type each).
  */

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Android device that runs 001_AppDroid: it starts the app's launcher activity,
+ * Stand-in for the Android device that runs AppDroid: it starts the app's launcher activity,
  * runs the main looper, shows the current Xamarin.Forms page as text (numbered) and takes the
  * user's input from stdin, one command a line (see Help). It answers alerts, delivers scheduled
  * alarms to their receivers, sends BOOT_COMPLETED and taps posted notifications. The screen goes to
