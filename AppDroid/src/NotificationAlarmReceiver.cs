@@ -29,7 +29,7 @@ namespace App.Droid
 
 			var notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;
 
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
 			{
 				var notificationChannel = new NotificationChannel("UM_Channel", "UM_Channel", NotificationImportance.High);
 				notificationChannel.Description = "UM_channel";
