@@ -17,7 +17,7 @@ namespace SurveyEngine
         /// MetaItemTable and MetaQuestionsTable hold the same string, so both name one table.
         /// </summary>
         public const string MetaItemTable = "META_ITEM";
-        public const string QuestionvaluesTable = "QUESTION_VALUES";
+        public const string QuestionValuesTable = "QUESTION_VALUES";
         public const string VersionTable = "Version";
 
         /// <summary>

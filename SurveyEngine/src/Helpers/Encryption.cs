@@ -15,8 +15,8 @@ namespace SurveyEngine.Helpers
             {
                 var key = CreateKey(passWord);
                 var plainBytes = GetBytes(answer);
-                ICryptographicKey symetricKeyObject = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7).CreateSymmetricKey(key);
-                using (var crypto = WinRTCrypto.CryptographicEngine.CreateEncryptor(symetricKeyObject, GetBytes("vivivivi")))
+                ICryptographicKey symmetricKeyObject = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7).CreateSymmetricKey(key);
+                using (var crypto = WinRTCrypto.CryptographicEngine.CreateEncryptor(symmetricKeyObject, GetBytes("vivivivi")))
                 using (var ms = new MemoryStream())
                 {
                     using (var cs = new CryptoStream(ms, crypto, CryptoStreamMode.Write))
@@ -40,8 +40,8 @@ namespace SurveyEngine.Helpers
             {
                 var bytes = Convert.FromBase64String(encryptedAnswer);
                 var key = CreateKey(passWord);
-                ICryptographicKey symetricKeyObject = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7).CreateSymmetricKey(key);
-                using (var crypto = WinRTCrypto.CryptographicEngine.CreateDecryptor(symetricKeyObject, GetBytes("vivivivi")))
+                ICryptographicKey symmetricKeyObject = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7).CreateSymmetricKey(key);
+                using (var crypto = WinRTCrypto.CryptographicEngine.CreateDecryptor(symmetricKeyObject, GetBytes("vivivivi")))
                 using (var ms = new MemoryStream())
                 {
                     using (var cs = new CryptoStream(ms, crypto, CryptoStreamMode.Write))

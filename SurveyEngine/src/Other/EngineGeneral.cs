@@ -70,12 +70,12 @@ namespace SurveyEngine.Other
         {
             foreach (var routing in _routings.Where(r => r.SurveyId == currentSurveyId))
             {
-                var overalAnswers = QUESTION_VALUES.GetItems().Where(q => routing.QuestionId == q.QUESTION_ID && q.SURVEY_PACKAGE_EVENT_ID == 0);
+                var overallAnswers = QUESTION_VALUES.GetItems().Where(q => routing.QuestionId == q.QUESTION_ID && q.SURVEY_PACKAGE_EVENT_ID == 0);
                 
-                if (overalAnswers.Any() && _surveyQuestions.Any(q => q.QuestionId == routing.QuestionIdToSet && overalAnswers.First(a => a.QUESTION_ID == routing.QuestionId).QUESTION_VALUE == routing.Value))
+                if (overallAnswers.Any() && _surveyQuestions.Any(q => q.QuestionId == routing.QuestionIdToSet && overallAnswers.First(a => a.QUESTION_ID == routing.QuestionId).QUESTION_VALUE == routing.Value))
                 {
                     
-                    foreach (var matchingQuestion in _surveyQuestions.Where(q => q.QuestionId == routing.QuestionIdToSet && overalAnswers.First(a => a.QUESTION_ID == routing.QuestionId).QUESTION_VALUE == routing.Value))
+                    foreach (var matchingQuestion in _surveyQuestions.Where(q => q.QuestionId == routing.QuestionIdToSet && overallAnswers.First(a => a.QUESTION_ID == routing.QuestionId).QUESTION_VALUE == routing.Value))
                     {
                         matchingQuestion.IsHidden = !routing.Show;
                     }

@@ -60,16 +60,16 @@ namespace SurveyEngine.Database.Model
 
             using (var conn = DependencyService.Get<ISQLiteDatabase>().GetConnection())
             {
-                var surevyPackageEventAnswers =
+                var surveyPackageEventAnswers =
                     conn.Table<QUESTION_VALUES>()
                         .Where(
                             qv =>
                                 qv.SUBJECT_ID == subjectId && qv.SURVEY_PACKAGE_EVENT_ID == surveyPackageEventId)
                         .ToList();
                 
-                foreach (var surevyPackageEventAnswer in surevyPackageEventAnswers)
+                foreach (var surveyPackageEventAnswer in surveyPackageEventAnswers)
                 {
-                    if (questionValueIdsToIgnore.All(qv => qv != surevyPackageEventAnswer.QUESTION_ID))
+                    if (questionValueIdsToIgnore.All(qv => qv != surveyPackageEventAnswer.QUESTION_ID))
                     {
                         return true;
                     }

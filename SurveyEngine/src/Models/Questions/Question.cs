@@ -562,7 +562,7 @@ namespace SurveyEngine.Models.Questions
             }
         }
 
-        public string LabeltoDisplay { get { return Text; } }
+        public string LabelToDisplay { get { return Text; } }
     }
 }
 
