@@ -116,20 +116,20 @@ namespace SurveyEngine.Database
 
             try
             {
-                var sqlSubjectKeyServerCount = $"select KEY from QUESTION_VALUES where SUBJECT_ID = {subjectId}";
-                List<string> subjectKeyServerCount;
+                var sqlSubjectServerKeys = $"select KEY from QUESTION_VALUES where SUBJECT_ID = {subjectId}";
+                List<string> subjectServerKeys;
 
                 var zalletroDatabase = new ZalletroDatabase();
-                var filled = zalletroDatabase.RetrieveKeys(sqlSubjectKeyServerCount, Constants.ConnectionNameEnq, out subjectKeyServerCount);
+                var filled = zalletroDatabase.RetrieveKeys(sqlSubjectServerKeys, Constants.ConnectionNameEnq, out subjectServerKeys);
 
                 if (!filled)
                 {
                     return;
                 }
 
-                 var subjectKeyMobileCount = QUESTION_VALUES.GetKeysForSubject(subjectId);
+                 var subjectMobileKeys = QUESTION_VALUES.GetKeysForSubject(subjectId);
 
-                foreach (var key in subjectKeyMobileCount.Except(subjectKeyServerCount).Distinct())
+                foreach (var key in subjectMobileKeys.Except(subjectServerKeys).Distinct())
                 {
                     SaveToServer(QUESTION_VALUES.GetItem(key));
                 }
@@ -152,23 +152,23 @@ namespace SurveyEngine.Database
         {
             try
             {
-                var sqlSubjectKeyServerCount = $"select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {subjectId} AND STUDY_EVENT_ACTION_ID IN ({CreateInStatement(eventActionIds)})";
+                var sqlServerEventActionIds = $"select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {subjectId} AND STUDY_EVENT_ACTION_ID IN ({CreateInStatement(eventActionIds)})";
                 var zalletroDatabase = new ZalletroDatabase();
 
-                List<string> subjectKeyServerCount;
+                List<string> serverEventActionIds;
 
-                if (!zalletroDatabase.RetrieveKeys(sqlSubjectKeyServerCount, Constants.ConnectionNameLdot, out subjectKeyServerCount))
+                if (!zalletroDatabase.RetrieveKeys(sqlServerEventActionIds, Constants.ConnectionNameLdot, out serverEventActionIds))
                 {
                     return;
                 }
-                if (subjectKeyServerCount == null)
+                if (serverEventActionIds == null)
                 {
                     return;
                 }
 
                 var completedEventActions = SURVEY_PACKAGE_EVENT.GetCompletedEventActionIds();
 
-                foreach (var eaid in completedEventActions.Except(subjectKeyServerCount))
+                foreach (var eaid in completedEventActions.Except(serverEventActionIds))
                 {
                     new ZalletroDatabase().SetEventAction(subjectId, Convert.ToInt32(eaid));
                 }

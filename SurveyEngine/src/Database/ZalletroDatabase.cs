@@ -464,7 +464,7 @@ namespace SurveyEngine.Database
 			return _result;
 		}
 
-		public void UpdateOrInsertImportDataModel(ImportDataModel importDataRowModel)
+		public void UpdateOrInsertImportDataModel(ImportDataModel importDataModel)
 		{
 			try
 			{
@@ -482,7 +482,7 @@ namespace SurveyEngine.Database
 						}
 					};
 
-				wc.UpdateOrInsertImportDataModelAsync(importDataRowModel, Constants.ConnectionNameEnq);
+				wc.UpdateOrInsertImportDataModelAsync(importDataModel, Constants.ConnectionNameEnq);
 
 				resetEvent.WaitOne(2000);
 			}

@@ -27,14 +27,14 @@ namespace SurveyEngine.Database.Model
 
         public static List<STARTDATE_ITEM> GetItems()
         {
-            List<STARTDATE_ITEM> zalletroListItems;
+            List<STARTDATE_ITEM> startDateItems;
             using (var connection = DependencyService.Get<ISQLiteDatabase>().GetConnection())
             {
-                zalletroListItems = (from i in connection.Table<STARTDATE_ITEM>()
+                startDateItems = (from i in connection.Table<STARTDATE_ITEM>()
                                  select i).ToList();
             }
 
-            return zalletroListItems;
+            return startDateItems;
         }
 
 

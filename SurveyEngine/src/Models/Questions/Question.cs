@@ -273,7 +273,7 @@ namespace SurveyEngine.Models.Questions
         {
             List<Question> questions = new List<Question>();
 
-            IEnumerable<SurveyEngine.Database.Model.SURVEY_PACKAGE_ITEM> surveyItemPackages = SurveyEngine.Database.Model.SURVEY_PACKAGE_ITEM.GetItems();
+            IEnumerable<SurveyEngine.Database.Model.SURVEY_PACKAGE_ITEM> surveyPackageItems = SurveyEngine.Database.Model.SURVEY_PACKAGE_ITEM.GetItems();
 
             foreach (META_ITEM metaItem in metaItems.Where(mi => questionIds.Any(id => id == mi.ITEM_ID)))
             {
@@ -304,7 +304,7 @@ namespace SurveyEngine.Models.Questions
                 question.ScaleId = metaItem.SCALE_ID;
                 question.Constraint = metaItem.MCONSTRAINT;
                 question.Missing = metaItem.MMISSING;
-                var surveyId = surveyItemPackages.First(sp => sp.ITEM_ID == metaItem.SURVEY_ID).SURVEY_PACKAGE_ID;
+                var surveyId = surveyPackageItems.First(sp => sp.ITEM_ID == metaItem.SURVEY_ID).SURVEY_PACKAGE_ID;
                 question.SurveyId = surveyId;
                 question.PageId = metaItem.PAGE_ID;
                 question.Comment = metaItem.QUESTION_COMMENT;
