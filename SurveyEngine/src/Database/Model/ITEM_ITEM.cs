@@ -47,18 +47,18 @@ namespace SurveyEngine.Database.Model
                 {
                     ITEM_ITEM item = new ITEM_ITEM()
                     {
-                        PARENTITEM_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "PARENTITEM_ID")).Value),
-                        PAGE = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "PAGE")).Value),
-                        RANKED = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "RANKED")).Value),
-                        CHILDITEM_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "CHILDITEM_ID")).Value),
-                        MAX_SHOWS = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "MAX_SHOWS")).Value),
-                        SHOW = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "SHOW")).Value),
-                        TURNON = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "TURNON")).Value),
-                        EVALUATION = Convert.ToString(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "EVALUATION")).Value),
-                        INSERT_DATETIME = Convert.ToDateTime(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "INSERT_DATETIME")).Value),
-                        UPDATE_DATETIME = Convert.ToDateTime(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "UPDATE_DATETIME")).Value),
-                        USER_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "USER_ID")).Value),
-                        STUDY_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "STUDY_ID")).Value)
+                        PARENTITEM_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "PARENTITEM_ID").Value),
+                        PAGE = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "PAGE").Value),
+                        RANKED = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "RANKED").Value),
+                        CHILDITEM_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "CHILDITEM_ID").Value),
+                        MAX_SHOWS = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "MAX_SHOWS").Value),
+                        SHOW = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "SHOW").Value),
+                        TURNON = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "TURNON").Value),
+                        EVALUATION = Convert.ToString(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "EVALUATION").Value),
+                        INSERT_DATETIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "INSERT_DATETIME").Value),
+                        UPDATE_DATETIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "UPDATE_DATETIME").Value),
+                        USER_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "USER_ID").Value),
+                        STUDY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "STUDY_ID").Value)
                     };
 
                     itemList.Add(item);

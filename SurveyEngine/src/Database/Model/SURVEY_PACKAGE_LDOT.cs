@@ -89,28 +89,28 @@ namespace SurveyEngine.Database.Model
                 foreach (SurveyEngine.QuestionEngineServiceReference.ImportDataRowModel importDataRowModel in importDataModel.ImportDataRowModels)
                 {
                     SURVEY_PACKAGE_LDOT si = new SURVEY_PACKAGE_LDOT();
-                    si.ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "ID")).Value);
-                    si.STUDY_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "STUDY_ID")).Value);
-                    si.SURVEY_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_ID")).Value);
-                    si.SURVEY_PACKAGE_ID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_PACKAGE_ID")).Value);
-                    si.SURVEY_DURATION_IN_DAYS = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_DURATION_IN_DAYS")).Value);
-                    si.FIRST_BLOCK_START_TIME = Convert.ToDateTime(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "FIRST_BLOCK_START_TIME")).Value);
-                    si.BLOCK_COUNT = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_COUNT")).Value);
-                    si.BLOCK_SIZE = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_SIZE")).Value);
-                    si.BLOCK_MINIMUM_WINDOW_SIZE = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_MINIMUM_WINDOW_SIZE")).Value);
-                    si.BLOCK_DURATION_AVAILABLE = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_DURATION_AVAILABLE")).Value);
-                    si.START_DATE_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "START_DATE_EAID")).Value);
-                    si.POSITIVE_DECISION_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "POSITIVE_DECISION_EAID")).Value);
-                    si.NEGATIVE_DECISION_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "NEGATIVE_DECISION_EAID")).Value);
-                    si.INCLUSION_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "INCLUSION_EAID")).Value);
-                    si.EXCLUSION_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "EXCLUSION_EAID")).Value);
-                    si.PRELOF_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "PRELOF_EAID")).Value);
-                    si.LOF_EAID = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "LOF_EAID")).Value);
-                    si.HAS_NOTIFICATION = Convert.ToBoolean(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "HAS_NOTIFICATION")).Value);
-                    si.NOTIFICATION_DELAY = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "NOTIFICATION_DELAY")).Value);
+                    si.ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "ID").Value);
+                    si.STUDY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "STUDY_ID").Value);
+                    si.SURVEY_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_ID").Value);
+                    si.SURVEY_PACKAGE_ID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_PACKAGE_ID").Value);
+                    si.SURVEY_DURATION_IN_DAYS = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "SURVEY_DURATION_IN_DAYS").Value);
+                    si.FIRST_BLOCK_START_TIME = Convert.ToDateTime(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "FIRST_BLOCK_START_TIME").Value);
+                    si.BLOCK_COUNT = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_COUNT").Value);
+                    si.BLOCK_SIZE = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_SIZE").Value);
+                    si.BLOCK_MINIMUM_WINDOW_SIZE = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_MINIMUM_WINDOW_SIZE").Value);
+                    si.BLOCK_DURATION_AVAILABLE = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "BLOCK_DURATION_AVAILABLE").Value);
+                    si.START_DATE_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "START_DATE_EAID").Value);
+                    si.POSITIVE_DECISION_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "POSITIVE_DECISION_EAID").Value);
+                    si.NEGATIVE_DECISION_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "NEGATIVE_DECISION_EAID").Value);
+                    si.INCLUSION_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "INCLUSION_EAID").Value);
+                    si.EXCLUSION_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "EXCLUSION_EAID").Value);
+                    si.PRELOF_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "PRELOF_EAID").Value);
+                    si.LOF_EAID = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "LOF_EAID").Value);
+                    si.HAS_NOTIFICATION = Convert.ToBoolean(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "HAS_NOTIFICATION").Value);
+                    si.NOTIFICATION_DELAY = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "NOTIFICATION_DELAY").Value);
                     si.DECISION_FORMULA = importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "DECISION_FORMULA").Value?.ToString();
-                    si.PERIOD = Convert.ToInt32(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "PERIOD")).Value);
-                    si.ISRANDOM = Convert.ToBoolean(((SurveyEngine.QuestionEngineServiceReference.ImportDataItemModel)importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "IS_RANDOM")).Value);
+                    si.PERIOD = Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "PERIOD").Value);
+                    si.ISRANDOM = Convert.ToBoolean(importDataRowModel.ImportDataItemModels.First(i => i.ColumnName == "IS_RANDOM").Value);
 
                     conn.Insert(si);
                 }
