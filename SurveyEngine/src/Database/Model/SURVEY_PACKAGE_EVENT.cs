@@ -127,7 +127,7 @@ namespace SurveyEngine.Database.Model
 		
 		public static IEnumerable<string> GetCompletedEventActionIds()
         {
-            return GetItems().Where(spe => spe.COMPLETED_SURVEYEVENT != 0).ToList().Select(spe => spe.COMPLETED_SURVEYEVENT == -1 ? spe.LDOT_DEACTIVATE_EAID.ToString(): spe.LDOT_SETFINISHED_EAID.ToString());
+            return GetItems().Where(spe => spe.COMPLETED_SURVEYEVENT != 0).ToList().Select(spe => spe.COMPLETED_SURVEYEVENT == (int)CompletedSurveyEventType.TakenTooLate ? spe.LDOT_DEACTIVATE_EAID.ToString(): spe.LDOT_SETFINISHED_EAID.ToString());
         }
     }
 }
