@@ -81,7 +81,6 @@ namespace SurveyEngine.Database.Model
 
         public static string GetText(int questionId, TranslationType translationType)
         {
-            int languageId = CrossSettings.Current.GetValueOrDefault("LanguageId", 0);
             var entry = DatabaseSync.GetInstance().Translations().FirstOrDefault(t => t.ITEM_ID == questionId && t.LANGUAGE_ID == CrossSettings.Current.GetValueOrDefault("LanguageId", 0) && t.TYPE == translationType.ToString().ToLower());
 
             return entry == null ? string.Empty : entry.TEXT;
