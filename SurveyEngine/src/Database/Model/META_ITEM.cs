@@ -109,7 +109,7 @@ namespace SurveyEngine.Database.Model
                 DependencyService.Get<ISQLiteDatabase>().InsertBulk(importDataModel);
                 if (Device.OS == TargetPlatform.iOS)
                 {
-                    var metaItem = GetItems();
+                    var metaItems = GetItems();
                     conn.BeginTransaction();
                     foreach (var importDataRowModel in importDataModel.ImportDataRowModels)
                     {
@@ -118,7 +118,7 @@ namespace SurveyEngine.Database.Model
                         {
                               var font = answerFont.Value.ToString();
                             var itemId = System.Convert.ToInt32(importDataRowModel.ImportDataItemModels.First(id => id.ColumnName == "ITEM_ID").Value);
-                            var item = metaItem.First(m => m.ITEM_ID == itemId);
+                            var item = metaItems.First(m => m.ITEM_ID == itemId);
                             if (font == "medium")
                             {
                                 item.ANSWER_FONT = Models.Questions.FontSize.Medium;

@@ -361,9 +361,9 @@ namespace SurveyEngine.Models.Questions
             var questionIdsInGroup = itemItems.Where(mi => mi.PARENTITEM_ID == groupId).Select(mi => mi.CHILDITEM_ID);
             List<int> filteredQuestionIds = new List<int>();
 
-            foreach (int questionsInGroupId in questionIdsInGroup)
+            foreach (int questionIdInGroup in questionIdsInGroup)
             {
-                META_ITEM metaItem = metaItems.First(mi => mi.ITEM_ID == questionsInGroupId);
+                META_ITEM metaItem = metaItems.First(mi => mi.ITEM_ID == questionIdInGroup);
                 if (metaItem.ITEMTYPE != "Survey")
                     filteredQuestionIds.Add(metaItem.ITEM_ID);
             }
