@@ -126,7 +126,7 @@ namespace GenericApp.Timing
 
                     if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent.LDOT_DEACTIVATE_EAID.ToString()))
                     {
-                        surveyPackageEvent.COMPLETED_SURVEYEVENT = -1;
+                        surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                         SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
                     }
                     else if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent.LDOT_SETFINISHED_EAID.ToString()))

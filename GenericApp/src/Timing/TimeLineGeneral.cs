@@ -358,7 +358,7 @@ protected override void CheckOldSurveyPackageEvents()
         if (sp.COMPLETED_SURVEYEVENT == 0 && sp.ENDDATE < DateTime.Now)
         {
             // remove
-            sp.COMPLETED_SURVEYEVENT = -1;
+            sp.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
             SURVEY_PACKAGE_EVENT.UpdateItem(sp);
             m.SetEventAction(AppSettings.GetInstance().SubjectId, sp.LDOT_DEACTIVATE_EAID);
         }

@@ -312,7 +312,7 @@ namespace GenericApp.Timing
                     continue;
                 }
 
-                surveyPackageEvent.COMPLETED_SURVEYEVENT = -1;
+                surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
 
                 new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId, surveyPackageEvent.LDOT_DEACTIVATE_EAID);
@@ -457,7 +457,7 @@ namespace GenericApp.Timing
                     continue;
                 }
 
-                surveyPackageEvent.COMPLETED_SURVEYEVENT = -1;
+                surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
 
                 new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId, surveyPackageEvent.LDOT_DEACTIVATE_EAID);

@@ -104,7 +104,7 @@ namespace GenericApp.Timing
 				{
 					if (sp.STARTDATE.Date < DateTime.Now.Date)
 					{
-						sp.COMPLETED_SURVEYEVENT = -1;
+						sp.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
 						SURVEY_PACKAGE_EVENT.UpdateItem(sp);
 						new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId, sp.LDOT_DEACTIVATE_EAID);
 					}
@@ -295,7 +295,7 @@ namespace GenericApp.Timing
 					    var totalSurveyPackages =
 						    Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId)
 							    .Where(sp => surveyEventActionIds.Any(ea => ea.Key == sp.LDOT_SETFINISHED_EAID))
-							    .Count(sp => sp.COMPLETED_SURVEYEVENT == -1);
+							    .Count(sp => sp.COMPLETED_SURVEYEVENT == (int)CompletedSurveyEventType.TakenTooLate);
 
 					    if (totalSurveyPackages > 6)
 					    {
