@@ -8,7 +8,7 @@ namespace GenericApp.Timing
 	{
 		public abstract void CreateNotifications ();
 
-		public virtual void PlanNotificationDaylySeries(DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events) {
+		public virtual void PlanNotificationDailySeries(DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events) {
 		}
 
 		public static void UnplanAllNotifications () {

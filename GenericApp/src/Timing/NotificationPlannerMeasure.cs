@@ -7,7 +7,7 @@ namespace GenericApp.Timing
 {
 	public class NotificationPlannerMeasure : NotificationPlanner
     {
-		public override void PlanNotificationDaylySeries(DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
+		public override void PlanNotificationDailySeries(DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
 		{
 		}
 

@@ -13,7 +13,7 @@ namespace GenericApp.Timing
     public class NotificationPlannerMeasureDortebex : NotificationPlanner
     {
 
-        public override void PlanNotificationDaylySeries(DateTime startDateTime, int startNotificationId,
+        public override void PlanNotificationDailySeries(DateTime startDateTime, int startNotificationId,
              int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
         {
         }
@@ -60,7 +60,7 @@ namespace GenericApp.Timing
                     }
                 }
             }
-            var ellapsedTime = DateTime.Now.Subtract(beginTime).TotalMilliseconds;
+            var elapsedTime = DateTime.Now.Subtract(beginTime).TotalMilliseconds;
         }
     }
 }

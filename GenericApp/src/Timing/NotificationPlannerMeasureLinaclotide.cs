@@ -12,7 +12,7 @@ namespace GenericApp.Timing
     public class NotificationPlannerMeasureLinaclotide : NotificationPlanner
     {
 
-        public override void PlanNotificationDaylySeries(DateTime startDateTime, int startNotificationId,
+        public override void PlanNotificationDailySeries(DateTime startDateTime, int startNotificationId,
              int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
         {
         }

@@ -7,7 +7,7 @@ namespace GenericApp.Timing
 {
 	public class NotificationPlannerPersuade : NotificationPlanner
     {
-		public override void PlanNotificationDaylySeries (DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
+		public override void PlanNotificationDailySeries (DateTime startDateTime, int startNotificationId, int numberOfDays, List<SURVEY_PACKAGE_EVENT> events)
 		{
 			startDateTime = startDateTime.Date.AddHours(22); //met 24 uur kunnen er problemen zijn zodra het 0 uur is.
 			UnplanAllNotifications();
@@ -32,13 +32,13 @@ namespace GenericApp.Timing
 
 			if (list.Count () > 16) {
 				var d_MOstartdate = list.Skip(18).First().STARTDATE.Date;
-				PlanNotificationDaylySeries(d_MOstartdate,15,7*8,list.Skip(18).ToList());
+				PlanNotificationDailySeries(d_MOstartdate,15,7*8,list.Skip(18).ToList());
 				return;
 			}
 
 			{
 				var d_VOstartdate = list.Skip(2).First().STARTDATE.Date;
-				PlanNotificationDaylySeries(d_VOstartdate,1,7*2,list.Skip(2).ToList());
+				PlanNotificationDailySeries(d_VOstartdate,1,7*2,list.Skip(2).ToList());
 			}
 		}
 

@@ -150,7 +150,7 @@ namespace GenericApp.Timing
             throw new Exception("Use factory");
         }
 
-        public virtual void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public virtual void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
 
         }

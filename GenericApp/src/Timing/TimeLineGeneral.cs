@@ -187,12 +187,12 @@ protected override void SetPeriod()
     CheckOldSurveyPackageEvents();
 
     if (CurrentStatus == Status.SurveyOngoing)
-        SetCurrentSurevyPackageEventId();
+        SetCurrentSurveyPackageEventId();
     else if (CurrentStatus == Status.StudyEnded || CurrentStatus == Status.SurveyNotStartedYet || CurrentStatus == Status.Unknown)
         CheckFormulaAtEndOfSurvey(false);
 }
 
-private void SetCurrentSurevyPackageEventId()
+private void SetCurrentSurveyPackageEventId()
 {
     var studyId = CrossSettings.Current.GetValueOrDefault("StudyId", 0);
     var currentStudyInfoLdot =

@@ -102,7 +102,7 @@ namespace GenericApp.Timing
             }
         }
 
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
             CurrentSurveyPackageEventId = currentSurveyId == 1 || currentSurveyId == 2001 || currentSurveyId == 4001 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
         }
@@ -362,7 +362,7 @@ namespace GenericApp.Timing
             }
         }
 
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
             CurrentSurveyPackageEventId = currentSurveyId == 1 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
         }

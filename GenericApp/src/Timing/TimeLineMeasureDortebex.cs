@@ -120,7 +120,7 @@ namespace GenericApp.Timing
         /// Sets the current survey package event identifier.
         /// </summary>
         /// <param name="currentSurveyId">The current survey identifier.</param>
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
             switch (currentSurveyId)
             {

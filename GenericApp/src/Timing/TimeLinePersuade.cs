@@ -206,7 +206,7 @@ namespace GenericApp.Timing
 							{
 								Factory.SynchroniseSurveyPackageEvents.CreateSurveyPackageEvents(new List<DateTime> { treatmentStartDate }, 6);
 								Factory.SynchroniseSurveyPackageEvents.ResetSurveyPackageEvents();
-								Factory.NotificationPlanner.PlanNotificationDaylySeries(treatmentStartDate, 15, 56,
+								Factory.NotificationPlanner.PlanNotificationDailySeries(treatmentStartDate, 15, 56,
 									Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(16).ToList());
 
 								CheckInclusion(currentDate);

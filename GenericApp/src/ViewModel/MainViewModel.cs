@@ -526,7 +526,7 @@ namespace GenericApp.ViewModel
         /// </summary>
         private void StartSurvey(int currentPageId, int currentSurveyId, bool saveAnswers)
         {
-            Factory.TimeLine.SetCurrentSurevyPackageEventId(currentSurveyId);
+            Factory.TimeLine.SetCurrentSurveyPackageEventId(currentSurveyId);
 
             // Key format is subject$survey$survey$page$survey, e.g. subject 12 starting survey 3
             // on page 7 gives '12$3$3$7$3'.
