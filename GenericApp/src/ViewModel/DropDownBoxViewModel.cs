@@ -38,7 +38,7 @@ namespace GenericApp.ViewModel
                 Items.Add(loc.Label);
             }
 
-            SelectedItemm = Items.First();
+            SelectedItem = Items.First();
         }
 
         private ObservableCollection<string> _items;
@@ -53,15 +53,15 @@ namespace GenericApp.ViewModel
             }
         }
 
-        private string _selecteditem;
+        private string _selectedItem;
 
-        public string SelectedItemm
+        public string SelectedItem
         {
-            get { return _selecteditem; }
+            get { return _selectedItem; }
             set
             {
-                _selecteditem = value;
-                RaisePropertyChanged(() => SelectedItemm);
+                _selectedItem = value;
+                RaisePropertyChanged(() => SelectedItem);
                 // The scale is matched by label, so with duplicate labels the first one wins, and
                 // a label not in Scales throws.
                 Question.Answer = Question.Scales.First(s => s.Label == value).value.ToString();

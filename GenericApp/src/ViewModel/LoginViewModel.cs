@@ -195,7 +195,7 @@ namespace GenericApp.ViewModel
 
         async void LogIn()
         {
-            var loggedIn = await IsLoginSuccesfull();
+            var loggedIn = await IsLoginSuccessful();
 
 
             if (!loggedIn)
@@ -206,7 +206,7 @@ namespace GenericApp.ViewModel
         }
 
 
-        async Task<bool> IsLoginSuccesfull()
+        async Task<bool> IsLoginSuccessful()
         {
             if (string.IsNullOrEmpty(DependencyService.Get<ISQLiteDatabase>().GetUsername()))//first log in on this device
             {

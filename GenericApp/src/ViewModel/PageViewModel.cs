@@ -94,7 +94,7 @@ namespace GenericApp.ViewModel
                         HandleVPSS(question);
                         break;
                     case ControlType.StomachAche:
-                        HandleStomache(question);
+                        HandleStomachAche(question);
                         break;
                     case ControlType.Group:
                         stackLayout = HandleGroup(question, stackLayout, rowIndex);
@@ -152,7 +152,7 @@ namespace GenericApp.ViewModel
             });
             
 
-	        model.ImageFilenName = imageFileNameToPlace;
+	        model.ImageFileName = imageFileNameToPlace;
             model.Question = question;
 
 		    var view = new SimpleImageView {BindingContext = model};
@@ -431,7 +431,7 @@ namespace GenericApp.ViewModel
             return nextPageId;
         }
 
-        private void HandleStomache(Question question)
+        private void HandleStomachAche(Question question)
 		{
 		    var viewModel = new CheckBoxListViewModel
             {
@@ -678,7 +678,7 @@ namespace GenericApp.ViewModel
 
             foreach (var dropDownBoxViewModel in _dropDownBoxViewModels)
             {
-                dropDownBoxViewModel.SelectedItemm = dropDownBoxViewModel.SelectedItemm;
+                dropDownBoxViewModel.SelectedItem = dropDownBoxViewModel.SelectedItem;
             }
         }
 

@@ -12,7 +12,7 @@ namespace GenericApp.ViewModel
     {
         private RelayCommand _imageClickCommand;
 
-        public string ImageFilenName { set; get; }
+        public string ImageFileName { set; get; }
 
         public Style LabelStyle
         {

@@ -96,22 +96,22 @@ namespace GenericApp.ViewModel
             {
                 currentSurveyPackageEventId = 0;
             }
-            var blockAnswersinTable =
+            var blockAnswersInTable =
                 QUESTION_VALUES.GetItems().Where(qv => qv.SURVEY_ID == surveyId && qv.SURVEY_PACKAGE_ID == surveyId &&
                     qv.BLOCK_ID == blockId && qv.SUBJECT_ID == AppSettings.GetInstance().SubjectId
                 && qv.SURVEY_PACKAGE_EVENT_ID == currentSurveyPackageEventId).ToList();
             var row = 0;
-            var blockSeqenceIds = new List<int>();
+            var blockSequenceIds = new List<int>();
             var stoppedOrDeletedQuestions = questions.Where(q => q.IsDeleteQuestion || q.IsStopQuestion);
             foreach (var tableQuestion in questions)
             {
-                foreach (var questionValue in blockAnswersinTable.Where(a => a.QUESTION_ID == tableQuestion.QuestionId && a.GROUP_ID == tableQuestion.GroupId))
+                foreach (var questionValue in blockAnswersInTable.Where(a => a.QUESTION_ID == tableQuestion.QuestionId && a.GROUP_ID == tableQuestion.GroupId))
                 {
-                    if (!blockSeqenceIds.All(s => s != questionValue.BLOCK_SEQ) || IsStoppedOrDeleted(questionValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
-                    blockSeqenceIds.Add(questionValue.BLOCK_SEQ);
+                    if (!blockSequenceIds.All(s => s != questionValue.BLOCK_SEQ) || IsStoppedOrDeleted(questionValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
+                    blockSequenceIds.Add(questionValue.BLOCK_SEQ);
                 }
             }
-            blockSeqenceIds.Sort();
+            blockSequenceIds.Sort();
             var medicineNames = new List<string>();
             var rowLength = 0;
             foreach (var tableQuestion in questions)
@@ -123,12 +123,12 @@ namespace GenericApp.ViewModel
                     {
                         continue;
                     }
-                    var items = blockAnswersinTable.Where(a => a.QUESTION_ID == tableQuestion.QuestionId && a.GROUP_ID == tableQuestion.GroupId);
+                    var items = blockAnswersInTable.Where(a => a.QUESTION_ID == tableQuestion.QuestionId && a.GROUP_ID == tableQuestion.GroupId);
                     var column = 1;
-                    foreach (var blockSequenceId in blockSeqenceIds)
+                    foreach (var blockSequenceId in blockSequenceIds)
                     {
                         var itemValue = items.FirstOrDefault(qv => qv.BLOCK_SEQ == blockSequenceId);
-                        if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
+                        if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
 
                         if (TableGrid.RowDefinitions.Count <= column) TableGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
                         CreateLabel(itemValue?.QUESTION_VALUE, column, row);
@@ -144,7 +144,7 @@ namespace GenericApp.ViewModel
                 if (tableQuestion.ControlType == ControlType.Group && tableQuestion.DisplayType != DisplayType.None)
                 {
                     var column = 1;
-                    foreach (var blockSequenceId in blockSeqenceIds)
+                    foreach (var blockSequenceId in blockSequenceIds)
                     {
                         var question = -1;
                         var routing = false;
@@ -155,30 +155,30 @@ namespace GenericApp.ViewModel
                             {
                                 if (groupQuestion.QuestionId == question && routing)
                                 {
-                                    if (blockAnswersinTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
+                                    if (blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
                                     {
-                                        var itemValue = blockAnswersinTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
-                                        if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
+                                        var itemValue = blockAnswersInTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
+                                        if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
 
                                         item += " " + itemValue.QUESTION_VALUE;
                                     }
                                 }
-                                else if (groupQuestion.QuestionId != question && blockAnswersinTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
+                                else if (groupQuestion.QuestionId != question && blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
                                 {
-                                    var itemValue = blockAnswersinTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
-                                    if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
+                                    var itemValue = blockAnswersInTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
+                                    if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
 
                                     var value = itemValue.QUESTION_VALUE;
                                     item += " " + value;
                                 }
                             }
 
-                            if (groupQuestion.ControlType == ControlType.CheckBoxList && blockAnswersinTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
+                            if (groupQuestion.ControlType == ControlType.CheckBoxList && blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
                             {
                                 string value;
 
-                                    var itemValue = blockAnswersinTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
-                                    if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersinTable)) continue;
+                                    var itemValue = blockAnswersInTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
+                                    if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
 
                                     value = itemValue.QUESTION_VALUE;
                                     if (groupQuestion.CommentType == "Routing")
@@ -206,7 +206,7 @@ namespace GenericApp.ViewModel
             }
             for (var index = 0; index < rowLength; index++)
             {
-                CreateDeleteButton("X", index + 1, blockSeqenceIds[index], columnIndex, Convert.ToInt32(Question.Comment), medicineNames[index], Question.SurveyId,
+                CreateDeleteButton("X", index + 1, blockSequenceIds[index], columnIndex, Convert.ToInt32(Question.Comment), medicineNames[index], Question.SurveyId,
                     blockQuestions.First(), questions.ToList());
             }
         }
@@ -216,18 +216,18 @@ namespace GenericApp.ViewModel
         /// </summary>
         /// <param name="questionValue">The block sequence id.</param>
         /// <param name="stoppedOrDeletedQuestions">The stopped or deleted questions.</param>
-        /// <param name="blockAnswersinTable">The block answersin table.</param>
+        /// <param name="blockAnswersInTable">The block answers in the table.</param>
         /// <returns>
         ///   <c>true</c> if the specified block sequence is stopped or deleted; otherwise, <c>false</c>.
         /// </returns>
         private static bool IsStoppedOrDeleted(QUESTION_VALUES questionValue, IEnumerable<Question> stoppedOrDeletedQuestions,
-                                               IEnumerable<QUESTION_VALUES> blockAnswersinTable)
+                                               IEnumerable<QUESTION_VALUES> blockAnswersInTable)
         {
             if (questionValue == null) return false;
             var blockSeqToCheck = questionValue.BLOCK_SEQ;
             foreach (var stoppedOrDeletedQuestion in stoppedOrDeletedQuestions)
             {
-                if (blockAnswersinTable.Any(q =>
+                if (blockAnswersInTable.Any(q =>
                     q.QUESTION_ID == stoppedOrDeletedQuestion.QuestionId &&
                     q.BLOCK_SEQ == blockSeqToCheck))
                 {
