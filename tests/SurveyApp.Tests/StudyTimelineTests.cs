@@ -192,8 +192,8 @@ namespace SurveyApp.Tests
                 Assert.Equal(status, Factory.TimeLine.CurrentStatus);
                 Assert.Equal(text, Factory.TimeLine.DisplayText);
                 Assert.Equal(status == Status.SurveyOngoing && !todayFinished && now.Hour >= 5 && now.Hour < 12, Factory.TimeLine.IsMorningQuestionnaireImageEnabled);
-                Assert.Equal(open.FirstOrDefault(e => e.SURVEY_PACKAGE_ID == 2)?.SURVEY_PACKAGE_EVENT_ID ?? 0, Factory.TimeLine.CurrentMorningSurveyPackageEventActionId);
-                Assert.Equal(open.FirstOrDefault(e => e.SURVEY_PACKAGE_ID == 1)?.SURVEY_PACKAGE_EVENT_ID ?? 0, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId);
+                Assert.Equal(open.FirstOrDefault(e => e.SURVEY_PACKAGE_ID == 2)?.SURVEY_PACKAGE_EVENT_ID ?? 0, Factory.TimeLine.CurrentMorningSurveyPackageEventId);
+                Assert.Equal(open.FirstOrDefault(e => e.SURVEY_PACKAGE_ID == 1)?.SURVEY_PACKAGE_EVENT_ID ?? 0, Factory.TimeLine.CurrentBeepSurveyPackageEventId);
                 Assert.Equal(open.Any(e => e.SURVEY_PACKAGE_ID == 1), Factory.TimeLine.IsBeepQuestionnaireImageEnabled);
                 Assert.False(todayFinished && Factory.TimeLine.IsBeepQuestionnaireImageEnabled);
             }

@@ -44,8 +44,8 @@ namespace GenericApp.Timing
 
         public bool IsBeepQuestionnaireImageEnabled { get; set; }
 
-        public int CurrentMorningSurveyPackageEventActionId { get; set; }
-        public int CurrentBeepSurveyPackageEventActionId { get; set; }
+        public int CurrentMorningSurveyPackageEventId { get; set; }
+        public int CurrentBeepSurveyPackageEventId { get; set; }
 
         public virtual int DayOfSurvey
         {

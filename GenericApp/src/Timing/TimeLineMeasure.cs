@@ -104,19 +104,19 @@ namespace GenericApp.Timing
 
         public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
-            CurrentSurveyPackageEventId = currentSurveyId == 1 || currentSurveyId == 2001 || currentSurveyId == 4001 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
+            CurrentSurveyPackageEventId = currentSurveyId == 1 || currentSurveyId == 2001 || currentSurveyId == 4001 ? CurrentBeepSurveyPackageEventId : CurrentMorningSurveyPackageEventId;
         }
 
 
         public override bool IsSurveyStillValid()
         {
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
             //log time 
-            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_1");
+            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_1");
             if (time == null)
             {
                 return true;
@@ -161,13 +161,13 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).Take(eventsNr).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             //beep
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(GetTotalNrOfEventsToSkip()).Take(beepEventsNr).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 
@@ -364,19 +364,19 @@ namespace GenericApp.Timing
 
         public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
-            CurrentSurveyPackageEventId = currentSurveyId == 1 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
+            CurrentSurveyPackageEventId = currentSurveyId == 1 ? CurrentBeepSurveyPackageEventId : CurrentMorningSurveyPackageEventId;
         }
 
 
         public override bool IsSurveyStillValid()
         {
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
             //log time 
-            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_1");
+            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_1");
             if (time == null)
             {
                 return true;
@@ -424,7 +424,7 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(70).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
 
 
@@ -432,7 +432,7 @@ namespace GenericApp.Timing
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Take(70).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 

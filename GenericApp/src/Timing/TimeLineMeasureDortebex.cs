@@ -125,10 +125,10 @@ namespace GenericApp.Timing
             switch (currentSurveyId)
             {
                 case (int)MainViewModel.SurveyPages.Beepsurvey:
-                    CurrentSurveyPackageEventId = CurrentBeepSurveyPackageEventActionId;
+                    CurrentSurveyPackageEventId = CurrentBeepSurveyPackageEventId;
                     break;
                 case (int)MainViewModel.SurveyPages.MorningSurvey:
-                    CurrentSurveyPackageEventId = CurrentMorningSurveyPackageEventActionId;
+                    CurrentSurveyPackageEventId = CurrentMorningSurveyPackageEventId;
                     break;
                 case (int)MainViewModel.SurveyPages.MeasureDortebexCounter:
                     CurrentSurveyPackageEventId = 3;
@@ -143,12 +143,12 @@ namespace GenericApp.Timing
         public override bool IsSurveyStillValid()
         {
             //als Question_Values leeg is dan is het nog maar net begonnen dus dan is de vraag nog geldig.
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
-            var qBeepStart = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_" + 1);
+            var qBeepStart = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_" + 1);
 
             if (qBeepStart == null)
             {
@@ -195,12 +195,12 @@ namespace GenericApp.Timing
             IsMorningQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriod.Any(e => DateTime.Now >= e.STARTDATE
                                                                                          && DateTime.Now <= e.ENDDATE &&
                                                                                          e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             var surveyPackageEventsOfCurrentPeriodBeep =
                 Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(totalNrOfEventsToSkip).Take(nrOfBeepSurveyEventsInCurrentPeriod).ToList();
             IsBeepQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriodBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled
                 ? surveyPackageEventsOfCurrentPeriodBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID
                 : 0;
         }

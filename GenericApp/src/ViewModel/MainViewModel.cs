@@ -434,14 +434,14 @@ namespace GenericApp.ViewModel
                         // Even when the timeline allows the morning questionnaire, its image is
                         // greyed out when the answer store reports items for the current morning
                         // package event, meaning it was already answered.
-                        if (isMorningQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentMorningSurveyPackageEventActionId, new List<int>()) == true)
+                        if (isMorningQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentMorningSurveyPackageEventId, new List<int>()) == true)
                         {
                             isMorningQuestionnaireImageEnabled = false;
                         }
 
                         var isBeepQuestionnaireImageEnabled = Factory.TimeLine.IsBeepQuestionnaireImageEnabled;
 
-                        if (isBeepQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()) == true)
+                        if (isBeepQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()) == true)
                         {
                             isBeepQuestionnaireImageEnabled = false;
                         }
