@@ -29,7 +29,7 @@ namespace GenericApp.Timing
         /// <summary>
         ///     Persist the calculated starttimes in the database for the current package.
         /// </summary>
-        public virtual void CreateSurveyPackageEvents(List<DateTime> startTime, int surveyId)
+        public virtual void CreateSurveyPackageEvents(List<DateTime> startDates, int currentPeriod)
         {
             throw new Exception("Do not use base class!");
         }

@@ -72,11 +72,11 @@ namespace GenericApp.Timing
                         // Yields BLOCK_COUNT times per day for SURVEY_DURATION_IN_DAYS days, in
                         // day order, and each event below takes the next one, so there must be at
                         // least as many times as event action ids or the indexing throws.
-                        var durations = RetrieveNotificationTimes(firstBlockStart, studyInfoLdot.BLOCK_COUNT, studyInfoLdot.BLOCK_SIZE, studyInfoLdot.SURVEY_DURATION_IN_DAYS, studyInfoLdot.BLOCK_MINIMUM_WINDOW_SIZE);
+                        var notificationTimes = RetrieveNotificationTimes(firstBlockStart, studyInfoLdot.BLOCK_COUNT, studyInfoLdot.BLOCK_SIZE, studyInfoLdot.SURVEY_DURATION_IN_DAYS, studyInfoLdot.BLOCK_MINIMUM_WINDOW_SIZE);
                         // Both counters start at the stored row count, so lastIndex -
                         // numberOfSurveyPackageEvents walks the times from 0 while IDs continue
                         // from count + 1; with 12 stored rows the first event gets ID 13 and
-                        // durations[0].
+                        // notificationTimes[0].
                         var numberOfSurveyPackageEvents = SURVEY_PACKAGE_EVENT.GetItems().Count();
                         var lastIndex = SURVEY_PACKAGE_EVENT.GetItems().Count();
                         var dayOfSurvey = 1;
@@ -93,11 +93,11 @@ namespace GenericApp.Timing
                                 SURVEY_PACKAGE_EVENT_ID
                                     = lastIndex + 1,
                                 STARTDATE
-                                    = durations[lastIndex - numberOfSurveyPackageEvents],
+                                    = notificationTimes[lastIndex - numberOfSurveyPackageEvents],
                                 NOTIFICATIONTIME
-                                    = durations[lastIndex - numberOfSurveyPackageEvents].AddMinutes(studyInfoLdot.NOTIFICATION_DELAY),
+                                    = notificationTimes[lastIndex - numberOfSurveyPackageEvents].AddMinutes(studyInfoLdot.NOTIFICATION_DELAY),
                                 ENDDATE
-                                    = durations[lastIndex - numberOfSurveyPackageEvents].AddMinutes(studyInfoLdot.BLOCK_DURATION_AVAILABLE),
+                                    = notificationTimes[lastIndex - numberOfSurveyPackageEvents].AddMinutes(studyInfoLdot.BLOCK_DURATION_AVAILABLE),
                                 IsNotification = studyInfoLdot.HAS_NOTIFICATION,
                                 DayOfSurvey = dayOfSurvey,
                                 NotificationId = lastIndex + 1
@@ -171,7 +171,7 @@ namespace GenericApp.Timing
             var dayOfSurvey = 1;
             foreach (var p in eventActionIds)
             {
-                var spe2 = new SURVEY_PACKAGE_EVENT
+                var spe = new SURVEY_PACKAGE_EVENT
                 {
                     LDOT_SETFINISHED_EAID
                         = p.Key,
@@ -191,7 +191,7 @@ namespace GenericApp.Timing
                     NotificationId = lastIndex,
                     DayOfSurvey = dayOfSurvey,
                 };
-                SURVEY_PACKAGE_EVENT.InsertItem(spe2);
+                SURVEY_PACKAGE_EVENT.InsertItem(spe);
                 lastIndex++;
                 dayOfSurvey++;
             }

@@ -108,13 +108,13 @@ namespace GenericApp.Timing
         {
             var database = new ZalletroDatabase();
             var studyEventActionIds = Factory.TimeLine.EventActions;
-            var parameters = String.Format(
+            var statement = String.Format(
                 "select STUDY_EVENT_ACTION_ID from SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {0} AND STUDY_EVENT_ACTION_ID IN ({1}",
                        subjectId, 
                        CreateInStatement(studyEventActionIds));
 
-            List<string> surveyPackageEvents;
-            if (!database.RetrieveKeys(parameters, Constants.ConnectionNameLdot, out surveyPackageEvents))
+            List<string> registeredEventActionIds;
+            if (!database.RetrieveKeys(statement, Constants.ConnectionNameLdot, out registeredEventActionIds))
                 return;
             
             // The fetched list is also kept in the inherited _surveyPackageEvents field.
@@ -124,12 +124,12 @@ namespace GenericApp.Timing
                 {
                     var surveyPackageEvent = enumerator.Current;
 
-                    if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent.LDOT_DEACTIVATE_EAID.ToString()))
+                    if (registeredEventActionIds.Any(id => id == surveyPackageEvent.LDOT_DEACTIVATE_EAID.ToString()))
                     {
                         surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                         SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
                     }
-                    else if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent.LDOT_SETFINISHED_EAID.ToString()))
+                    else if (registeredEventActionIds.Any(id => id == surveyPackageEvent.LDOT_SETFINISHED_EAID.ToString()))
                     {
                         surveyPackageEvent.COMPLETED_SURVEYEVENT = 1;
                         SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);

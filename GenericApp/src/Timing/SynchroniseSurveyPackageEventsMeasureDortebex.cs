@@ -59,7 +59,7 @@ namespace GenericApp.Timing
 
                 foreach (var p in eventActionIdsBeep)
                 {
-                    var spe2 = new SURVEY_PACKAGE_EVENT
+                    var spe = new SURVEY_PACKAGE_EVENT
                     {
                         LDOT_SETFINISHED_EAID
                             = p.Key,
@@ -74,7 +74,7 @@ namespace GenericApp.Timing
                         ENDDATE
                             = randomNotificationTimes[lastIndex].AddMinutes(10),
                     };
-                    SURVEY_PACKAGE_EVENT.InsertItem(spe2);
+                    SURVEY_PACKAGE_EVENT.InsertItem(spe);
                     lastIndex++;
                 }
 
@@ -84,7 +84,7 @@ namespace GenericApp.Timing
                 {
                     // Keys and values are taken by position from the morning dictionary, which
                     // needs at least seven entries; IDs run from 71 to 77.
-                    var spe2 = new SURVEY_PACKAGE_EVENT
+                    var spe = new SURVEY_PACKAGE_EVENT
                     {
                         LDOT_SETFINISHED_EAID
                             = eventActionIdsMorning.Keys.ToList()[i],
@@ -99,7 +99,7 @@ namespace GenericApp.Timing
                         ENDDATE
                             = firstDayOfThisSurveyPeriod.Date.AddDays(i).AddHours(12),
                     };
-                    SURVEY_PACKAGE_EVENT.InsertItem(spe2);
+                    SURVEY_PACKAGE_EVENT.InsertItem(spe);
                 }
 
 
@@ -123,10 +123,10 @@ namespace GenericApp.Timing
             // sum each study period so far minus current session, since we already created those previously
             for (var i = 0; i < currentStudyPeriod; i++)
             {
-                var eventActionIdsBeep = EventActionsMeasureDortebex.EventActionIdsBeep[i].Keys.Count;
-                var eventActionIdsMorning = EventActionsMeasureDortebex.EventActionIdsMorning[i].Keys.Count;
+                var nrOfBeepSurveys = EventActionsMeasureDortebex.EventActionIdsBeep[i].Keys.Count;
+                var nrOfMorningSurveys = EventActionsMeasureDortebex.EventActionIdsMorning[i].Keys.Count;
 
-                totalShouldHaveEvents += eventActionIdsMorning + eventActionIdsBeep;
+                totalShouldHaveEvents += nrOfMorningSurveys + nrOfBeepSurveys;
             }
 
             return totalShouldHaveEvents > surveyPackageEvents.Count();

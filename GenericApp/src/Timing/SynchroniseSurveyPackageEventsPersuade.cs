@@ -61,19 +61,19 @@ namespace GenericApp.Timing
 
             SURVEY_PACKAGE_EVENT.InsertItem(surveyPackageEvent2);
 
-            var screeningEventActionIds = currentPeriod == 3 ? EventActionsPersuade.ScreeningEventActionIds : EventActionsPersuade.TreatmentEventActionIds;
+            var periodEventActionIds = currentPeriod == 3 ? EventActionsPersuade.ScreeningEventActionIds : EventActionsPersuade.TreatmentEventActionIds;
             var index = 0;
 
             // Adds one event per entry of the period's table under package currentPeriod, each covering
             // one calendar day from midnight to midnight. Ids run from 3 upward for screening and
             // from 19 upward for treatment, so treatment day 0 is event 19, spanning the treatment
             // date to the next day.
-            foreach (var screeningEventActionId in screeningEventActionIds)
+            foreach (var eventActionId in periodEventActionIds)
             {
                 var surveyPackageEvent3 = new SURVEY_PACKAGE_EVENT
                 {
-                    LDOT_SETFINISHED_EAID = screeningEventActionId.Key,
-                    LDOT_DEACTIVATE_EAID = screeningEventActionId.Value,
+                    LDOT_SETFINISHED_EAID = eventActionId.Key,
+                    LDOT_DEACTIVATE_EAID = eventActionId.Value,
                     SURVEY_PACKAGE_ID = currentPeriod
                 };
 
@@ -109,15 +109,15 @@ namespace GenericApp.Timing
                 // without making the timeline, whose constructor sets the period before this
                 // synchronisation is done.
                 var studyEventActionIds = EventActionsPersuade.ScreeningEventActionIds;
-                var parameters = String.Format(
+                var statement = String.Format(
                     "select STUDY_EVENT_ACTION_ID from " + 
                     "SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {0} " +
                     "AND STUDY_EVENT_ACTION_ID IN ({1}", subjectId, 
                     CreateInStatement(studyEventActionIds));
 
-                List<string> surveyPackageEvents;
-                if (database.RetrieveKeys(parameters, 
-                    Constants.ConnectionNameLdot, out surveyPackageEvents))
+                List<string> registeredEventActionIds;
+                if (database.RetrieveKeys(statement, 
+                    Constants.ConnectionNameLdot, out registeredEventActionIds))
                 {
                     // Every stored event is walked, not only the screening ones. A registered
                     // deactivate id sets -1 and takes precedence over a registered finished id,
@@ -128,13 +128,13 @@ namespace GenericApp.Timing
                         {
                             var surveyPackageEvent = enumerator.Current;
 
-                            if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent
+                            if (registeredEventActionIds.Any(id => id == surveyPackageEvent
                                 .LDOT_DEACTIVATE_EAID.ToString()))
                             {
                                 surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
                             }
-                            else if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent
+                            else if (registeredEventActionIds.Any(id => id == surveyPackageEvent
                                 .LDOT_SETFINISHED_EAID.ToString()))
                             {
                                 surveyPackageEvent.COMPLETED_SURVEYEVENT = 1;
@@ -157,14 +157,14 @@ namespace GenericApp.Timing
 
                 // This query is limited to the treatment event action ids. The pass below walks
                 // all stored events but can only mark those whose ids are among the returned keys.
-                var parameters = String.Format(
+                var statement = String.Format(
                     "select STUDY_EVENT_ACTION_ID from " +
                     "SUBJECT_EVENT_ACTION_REGISTRY where SUBJECT_ID = {0} " +
                     "AND STUDY_EVENT_ACTION_ID IN ({1}", subjectId, 
                     CreateInStatement(EventActionsPersuade.TreatmentEventActionIds));
-                List<string> surveyPackageEvents;
-                if (database.RetrieveKeys(parameters, Constants.ConnectionNameLdot, 
-                    out surveyPackageEvents))
+                List<string> registeredEventActionIds;
+                if (database.RetrieveKeys(statement, Constants.ConnectionNameLdot, 
+                    out registeredEventActionIds))
                 {
                     _surveyPackageEvents = SURVEY_PACKAGE_EVENT.GetItems();
                     using (var enumerator = _surveyPackageEvents.GetEnumerator())
@@ -172,13 +172,13 @@ namespace GenericApp.Timing
                         {
                             var surveyPackageEvent = enumerator.Current;
 
-                            if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent
+                            if (registeredEventActionIds.Any(id => id == surveyPackageEvent
                                 .LDOT_DEACTIVATE_EAID.ToString()))
                             {
                                 surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
                             }
-                            else if (surveyPackageEvents.Any(spe => spe == surveyPackageEvent
+                            else if (registeredEventActionIds.Any(id => id == surveyPackageEvent
                                 .LDOT_SETFINISHED_EAID.ToString()))
                             {
                                 surveyPackageEvent.COMPLETED_SURVEYEVENT = 1;
