@@ -12,13 +12,13 @@ namespace GenericApp.Timing
             NotificationPlanner.UnplanAllNotifications();
             Factory.TimeLine.Update();
             int subjectId = AppSettings.GetInstance().SubjectId;
-            var surveyPacketEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId).Where(sp => sp.IsNotification).ToList();
+            var surveyPackageEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId).Where(sp => sp.IsNotification).ToList();
             if ((Factory.TimeLine.CurrentStatus == Status.SurveyOngoing) || (Factory.TimeLine.CurrentStatus == Status.SurveyNotStartedYet))
 			{                              
                 int counter = 0;
-				for (int i = 0; i < surveyPacketEvents.Count; i++)
+				for (int i = 0; i < surveyPackageEvents.Count; i++)
 				{
-                    SURVEY_PACKAGE_EVENT spe = surveyPacketEvents[i];
+                    SURVEY_PACKAGE_EVENT spe = surveyPackageEvents[i];
                     if ((spe.COMPLETED_SURVEYEVENT == 0) && (spe.IsNotification))
 					{
 						{

@@ -35,13 +35,13 @@ namespace GenericApp.Timing
                 // Select all daily eventactions.
                 var eventActionsBeep = EventActionsMeasureDortebex.EventActionIdsBeep[(Factory.TimeLine as TimeLineMeasureDortebex).CurrentStudyPeriod - 1].Select(ea => ea.Key);
 
-                var temp = surveyPackageEvents.Where(spe => eventActionsBeep.Contains(spe.LDOT_SETFINISHED_EAID)).ToList();
+                var beepSurveyPackageEvents = surveyPackageEvents.Where(spe => eventActionsBeep.Contains(spe.LDOT_SETFINISHED_EAID)).ToList();
 
                 int index = 0;
 
-                for (int i = 0; i < temp.Count; i++)
+                for (int i = 0; i < beepSurveyPackageEvents.Count; i++)
                 {
-                    SURVEY_PACKAGE_EVENT spe = temp[i];
+                    SURVEY_PACKAGE_EVENT spe = beepSurveyPackageEvents[i];
 
                     if (spe.COMPLETED_SURVEYEVENT == 0)
                     {

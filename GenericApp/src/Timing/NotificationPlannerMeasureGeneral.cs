@@ -10,13 +10,13 @@ namespace GenericApp.Timing
         {
             NotificationPlanner.UnplanAllNotifications();
             Factory.TimeLine.Update();
-            var surveyPacketEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Where(sp=>sp.IsNotification).ToList();
+            var surveyPackageEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Where(sp=>sp.IsNotification).ToList();
 			if ((Factory.TimeLine.CurrentStatus == Status.SurveyOngoing) || (Factory.TimeLine.CurrentStatus == Status.SurveyNotStartedYet))
 			{                
                 int counterNotifications = 0;
-				for (int i = 0; i < surveyPacketEvents.Count; i++)
+				for (int i = 0; i < surveyPackageEvents.Count; i++)
 				{
-                    SURVEY_PACKAGE_EVENT spe = surveyPacketEvents[i];
+                    SURVEY_PACKAGE_EVENT spe = surveyPackageEvents[i];
 					if (spe.COMPLETED_SURVEYEVENT == 0) 
 					{
 						DateTime notificationTime = spe.STARTDATE;

@@ -31,13 +31,13 @@ namespace GenericApp.Timing
                 // Select all daily eventactions.
                 var eventActionsBeep = EventActionsMeasureLinaclotide.EventActionIdsBeep[(Factory.TimeLine as TimeLineMeasureLinaclotide).CurrentStudyPeriod - 1].Select(ea => ea.Key);
 
-                List<SURVEY_PACKAGE_EVENT> temp = surveyPackageEvents.Where(spe => eventActionsBeep.Contains(spe.LDOT_SETFINISHED_EAID)).ToList();
+                List<SURVEY_PACKAGE_EVENT> beepSurveyPackageEvents = surveyPackageEvents.Where(spe => eventActionsBeep.Contains(spe.LDOT_SETFINISHED_EAID)).ToList();
 
                 int index = 0;
 
-                for (int i = 0; i < temp.Count; i++)
+                for (int i = 0; i < beepSurveyPackageEvents.Count; i++)
                 {
-                    SURVEY_PACKAGE_EVENT spe = temp[i];
+                    SURVEY_PACKAGE_EVENT spe = beepSurveyPackageEvents[i];
 
                     if (spe.COMPLETED_SURVEYEVENT == 0)
                     {

@@ -251,10 +251,10 @@ public void SetCurrentSurveyPeriodAndStatus()
     for (var i = startdates.Count - 1; i >= 0; i--)
     {
         var st = startdates[i];
-        var cstudyLength = EventActionsGeneral.GetInstance(studyId).StudyInfoLdotToEAIDs.ElementAt(i).Value.Count;
+        var periodLength = EventActionsGeneral.GetInstance(studyId).StudyInfoLdotToEAIDs.ElementAt(i).Value.Count;
         if (st != DateTime.MinValue)
         {
-            if (DateTime.Now.Date >= st.Date && DateTime.Now.Date <= st.Date.AddDays(cstudyLength - 1))
+            if (DateTime.Now.Date >= st.Date && DateTime.Now.Date <= st.Date.AddDays(periodLength - 1))
                 CurrentStatus = Status.SurveyOngoing;
         }
 
@@ -334,13 +334,13 @@ private static void SetStartDates()
         startDates = STARTDATE_ITEM.GetItems();
     }
 
-    var mdb = new ZalletroDatabase();
+    var db = new ZalletroDatabase();
     for (var i = 0; i < EventActionsGeneral.GetInstance(studyId).StudyInfoLdotToEAIDs.Count; i++)
     {
         if (startDates[i].TimeStamp != DateTime.MinValue) continue;
         var eaId = EventActionsGeneral.GetInstance(studyId).StudyInfoLdotToEAIDs.Keys.ToList()[i].START_DATE_EAID;
         DateTime tempDate;
-        if (!mdb.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eaId, out tempDate)) continue;
+        if (!db.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eaId, out tempDate)) continue;
         if (tempDate == DateTime.MinValue) continue;
         startDates[i].TimeStamp = tempDate;
         STARTDATE_ITEM.UpdateItem(startDates[i]);
@@ -349,7 +349,7 @@ private static void SetStartDates()
 
 protected override void CheckOldSurveyPackageEvents()
 {
-    var m = new ZalletroDatabase();
+    var db = new ZalletroDatabase();
     var oldSurveyEventActionIds = Factory.TimeLine.EventActions;
             
     // check for survey packages (from old studies) that can be deactivated
@@ -360,7 +360,7 @@ protected override void CheckOldSurveyPackageEvents()
             // remove
             sp.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
             SURVEY_PACKAGE_EVENT.UpdateItem(sp);
-            m.SetEventAction(AppSettings.GetInstance().SubjectId, sp.LDOT_DEACTIVATE_EAID);
+            db.SetEventAction(AppSettings.GetInstance().SubjectId, sp.LDOT_DEACTIVATE_EAID);
         }
     }
 }

@@ -87,18 +87,18 @@ namespace GenericApp.Timing
             get
             {
                 var minDateAllowed = DateTime.MinValue;
-                var logDate = minDateAllowed;
+                var startDate = minDateAllowed;
                 switch (CurrentStatus)
                 {
                     case Status.SurveyOngoing:
-                        logDate = StartDate;
+                        startDate = StartDate;
                         break;
                 }
 
-                var eventdate = DateTime.Now;
-                eventdate = eventdate.Date;
+                var today = DateTime.Now;
+                today = today.Date;
 
-                return (int)eventdate.Subtract(logDate.Date).TotalDays + 1;
+                return (int)today.Subtract(startDate.Date).TotalDays + 1;
             }
         }
 
@@ -395,21 +395,21 @@ namespace GenericApp.Timing
         {
             var subjectId = AppSettings.GetInstance().SubjectId;
 
-            var sp = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
+            var surveyPackageEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
 
             CheckOldSurveyPackageEvents();
 
-            if (!sp.Any())
+            if (!surveyPackageEvents.Any())
             {
                 CurrentStatus = Status.PreStudy;
                 return;
             }
-            if (sp.First().STARTDATE.Date > DateTime.Now.Date)
+            if (surveyPackageEvents.First().STARTDATE.Date > DateTime.Now.Date)
             {
                 CurrentStatus = Status.SurveyNotStartedYet;
                 return;
             }
-            if (sp.Last().STARTDATE.Date < DateTime.Now.Date)
+            if (surveyPackageEvents.Last().STARTDATE.Date < DateTime.Now.Date)
             {
                 CurrentStatus = Status.StudyEnded;
                 return;

@@ -155,8 +155,8 @@ namespace GenericApp.Timing
                 return true;
             }
 
-            var now = System.Convert.ToDateTime(qBeepStart.QUESTION_VALUE, new System.Globalization.CultureInfo("nl"));
-            return DateTime.Now < now.AddMinutes(10);
+            var beepStartTime = System.Convert.ToDateTime(qBeepStart.QUESTION_VALUE, new System.Globalization.CultureInfo("nl"));
+            return DateTime.Now < beepStartTime.AddMinutes(10);
         }
 
         protected virtual int GetTimeQuestionId()
@@ -297,7 +297,7 @@ namespace GenericApp.Timing
                 startdateItems = STARTDATE_ITEM.GetItems();
             }
 
-            var tempSubject = new ZalletroDatabase();
+            var db = new ZalletroDatabase();
 
             for (var i = 0; i < EventActionsMeasureDortebex.StartDateEventActionIds.Count; i++)
             {
@@ -306,7 +306,7 @@ namespace GenericApp.Timing
                     var eventActionId = EventActionsMeasureDortebex.StartDateEventActionIds[i];
 
                     DateTime value;
-                    if (!tempSubject.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eventActionId, out value) || value == DateTime.MinValue)
+                    if (!db.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eventActionId, out value) || value == DateTime.MinValue)
                     {
                         continue;
                     }
@@ -337,8 +337,8 @@ namespace GenericApp.Timing
 
                 item.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(item);
-                var tempSubject = new ZalletroDatabase();
-                tempSubject.SetEventAction(AppSettings.GetInstance().SubjectId, item.LDOT_DEACTIVATE_EAID);
+                var db = new ZalletroDatabase();
+                db.SetEventAction(AppSettings.GetInstance().SubjectId, item.LDOT_DEACTIVATE_EAID);
             }
         }
     }

@@ -292,12 +292,12 @@ namespace GenericApp.Timing
 							    break;
 					    }
 
-					    var totalSurveyPackages =
+					    var totalSurveyPackagesTakenTooLate =
 						    Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId)
 							    .Where(sp => surveyEventActionIds.Any(ea => ea.Key == sp.LDOT_SETFINISHED_EAID))
 							    .Count(sp => sp.COMPLETED_SURVEYEVENT == (int)CompletedSurveyEventType.TakenTooLate);
 
-					    if (totalSurveyPackages > 6)
+					    if (totalSurveyPackagesTakenTooLate > 6)
 					    {
 						    new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId,
 							    EventActionsPersuade.PossibleInclusionRejectedEventActionId);
@@ -316,16 +316,16 @@ namespace GenericApp.Timing
 					    var questionValues =
 						    QUESTION_VALUES.GetItems().Where(a => a.QUESTION_ID == 204).ToList();
 					    var totalZalletro = 0;
-					    foreach (var legalPackageEventId in legalPersuadeSurveyPackages)
+					    foreach (var legalPackageEvent in legalPersuadeSurveyPackages)
 					    {
-						    if (questionValues.Any(a => a.SURVEY_ID == legalPackageEventId.SURVEY_PACKAGE_ID &&
-						                                a.SURVEY_PACKAGE_ID == legalPackageEventId.SURVEY_PACKAGE_ID &&
-						                                a.SURVEY_PACKAGE_EVENT_ID == legalPackageEventId.SURVEY_PACKAGE_EVENT_ID &&
+						    if (questionValues.Any(a => a.SURVEY_ID == legalPackageEvent.SURVEY_PACKAGE_ID &&
+						                                a.SURVEY_PACKAGE_ID == legalPackageEvent.SURVEY_PACKAGE_ID &&
+						                                a.SURVEY_PACKAGE_EVENT_ID == legalPackageEvent.SURVEY_PACKAGE_EVENT_ID &&
 						                                a.QUESTION_ID == 204))
 						    {
-							    var questionValue = questionValues.First(a => a.SURVEY_ID == legalPackageEventId.SURVEY_PACKAGE_ID &&
-						                                                      a.SURVEY_PACKAGE_ID == legalPackageEventId.SURVEY_PACKAGE_ID &&
-						                                                      a.SURVEY_PACKAGE_EVENT_ID == legalPackageEventId.SURVEY_PACKAGE_EVENT_ID &&
+							    var questionValue = questionValues.First(a => a.SURVEY_ID == legalPackageEvent.SURVEY_PACKAGE_ID &&
+						                                                      a.SURVEY_PACKAGE_ID == legalPackageEvent.SURVEY_PACKAGE_ID &&
+						                                                      a.SURVEY_PACKAGE_EVENT_ID == legalPackageEvent.SURVEY_PACKAGE_EVENT_ID &&
 						                                                      a.QUESTION_ID == 204).QUESTION_VALUE;
 
 							    totalZalletro += Convert.ToInt32(questionValue);
