@@ -46,12 +46,12 @@ namespace GenericApp.ViewModel {
             }
         }
 
-        private RelayCommand _click;
+        private RelayCommand _itemClickCommand;
 
         public RelayCommand ItemClickCommand {
             get {
-                return _click
-                    ?? (_click = new RelayCommand(
+                return _itemClickCommand
+                    ?? (_itemClickCommand = new RelayCommand(
                     () => {
                         // The reset runs first because it sets every item back to white, this one
                         // included. Running it afterwards would erase the green outline.

@@ -33,9 +33,9 @@ namespace GenericApp.ViewModel
         void SetItems()
         {
             Items = new ObservableCollection<string>();
-            foreach (var loc in Question.Scales)
+            foreach (var scale in Question.Scales)
             {
-                Items.Add(loc.Label);
+                Items.Add(scale.Label);
             }
 
             SelectedItem = Items.First();

@@ -23,7 +23,7 @@ namespace GenericApp.ViewModel
         private ImageSource _imageSource;
         private bool _hasShadow;
         private Color _outlineColor;
-        private RelayCommand _click;
+        private RelayCommand _imageClickCommand;
 
         /// <summary>
         /// Assigns the backing fields directly, so construction raises no PropertyChanged and never
@@ -111,8 +111,8 @@ namespace GenericApp.ViewModel
             {
                 // Created on first access and cached, so every binding gets the same command
                 // instance.
-                return _click
-                    ?? (_click = new RelayCommand(
+                return _imageClickCommand
+                    ?? (_imageClickCommand = new RelayCommand(
                         () =>
                         {
                             // this code gets executed when someone clicks on the image

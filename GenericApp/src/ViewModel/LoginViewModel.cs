@@ -161,9 +161,9 @@ namespace GenericApp.ViewModel
                 IsDeterministic = false
             };
 
-            using (var _ = UserDialogs.Instance.Progress(progressConfig))
+            using (var progressDialog = UserDialogs.Instance.Progress(progressConfig))
             {
-                _.Show();
+                progressDialog.Show();
                 return await SyncAsync(subjectId, studyId, this.Password);
             }
         }

@@ -190,9 +190,9 @@ namespace GenericApp.ViewModel
             }
 		    var view = new RadioButtonListVerticalView { BindingContext = viewModel };
 
-		    var horizontalRadioGroup = (BindableRadioGroup)((((view.Content as Grid).Children[1] as ScrollView)).Content);
+		    var radioGroup = (BindableRadioGroup)((((view.Content as Grid).Children[1] as ScrollView)).Content);
 
-		    horizontalRadioGroup.CheckedChanged += BindableRadioGroup_CheckedChanged;
+		    radioGroup.CheckedChanged += BindableRadioGroup_CheckedChanged;
             viewModel.SelectedIndex = -1;
 		    Grid.Children.Add(view);
 		    _questionsToCheck.Add(question);
@@ -257,20 +257,20 @@ namespace GenericApp.ViewModel
                 Question = question
             };
 
-            var scalesAmount = question.Scales;
+            var scales = question.Scales;
             var scalesGrid = new Grid { ColumnDefinitions = new ColumnDefinitionCollection() };
-            foreach (var scale in scalesAmount)
+            foreach (var scale in scales)
             {
                 scalesGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             }
             var clickableSliderItemViewModels = new List<ClickableSliderItemViewModel>();
 			var i = 0;
-            foreach (var scale in scalesAmount)
+            foreach (var scale in scales)
             {
-				var slimViewModel = new ClickableSliderItemViewModel (viewModel, scale);
-				clickableSliderItemViewModels.Add (slimViewModel);
+				var itemViewModel = new ClickableSliderItemViewModel (viewModel, scale);
+				clickableSliderItemViewModels.Add (itemViewModel);
 
-				var clickableSliderItemView = new ClickableSliderItemView { BindingContext = slimViewModel };
+				var clickableSliderItemView = new ClickableSliderItemView { BindingContext = itemViewModel };
                 Grid.SetColumn(clickableSliderItemView, i);
                 scalesGrid.Children.Add(clickableSliderItemView);
 
@@ -334,8 +334,8 @@ namespace GenericApp.ViewModel
             if (question.DataType == "Date")
 			{
 				var viewModel = new DateViewModel {Text = question.Text, Question = question, MaximumDate = DateTime.Now, Date = DateTime.Now};
-				var labelView = new DateView { BindingContext = viewModel};
-				stackLayout.Children.Add(labelView);
+				var dateView = new DateView { BindingContext = viewModel};
+				stackLayout.Children.Add(dateView);
 			}
 			else
 			{
@@ -467,8 +467,8 @@ namespace GenericApp.ViewModel
 			
             Grid.Children.Add(view);
 
-		    var horizontalRadioGroup = (BindableRadioGroup) ((((view.Content as Grid).Children[1] as RadioButtonListVerticalView).Content as Grid).Children[1] as ScrollView).Content;
-		    horizontalRadioGroup.CheckedChanged += BindableRadioGroup_CheckedChanged;
+		    var radioGroup = (BindableRadioGroup) ((((view.Content as Grid).Children[1] as RadioButtonListVerticalView).Content as Grid).Children[1] as ScrollView).Content;
+		    radioGroup.CheckedChanged += BindableRadioGroup_CheckedChanged;
 
 			_questionsToCheck.Add (viewModel.Question);
         }

@@ -146,14 +146,14 @@ namespace GenericApp.ViewModel
                     var column = 1;
                     foreach (var blockSequenceId in blockSequenceIds)
                     {
-                        var question = -1;
+                        var routingQuestionId = -1;
                         var routing = false;
                         var item = string.Empty;
                         foreach (var groupQuestion in ((Group)tableQuestion).GroupQuestions)
                         {
                             if (groupQuestion.ControlType == ControlType.TextBox)
                             {
-                                if (groupQuestion.QuestionId == question && routing)
+                                if (groupQuestion.QuestionId == routingQuestionId && routing)
                                 {
                                     if (blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
                                     {
@@ -163,7 +163,7 @@ namespace GenericApp.ViewModel
                                         item += " " + itemValue.QUESTION_VALUE;
                                     }
                                 }
-                                else if (groupQuestion.QuestionId != question && blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
+                                else if (groupQuestion.QuestionId != routingQuestionId && blockAnswersInTable.Any(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId))
                                 {
                                     var itemValue = blockAnswersInTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
                                     if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
@@ -183,7 +183,7 @@ namespace GenericApp.ViewModel
                                     value = itemValue.QUESTION_VALUE;
                                     if (groupQuestion.CommentType == "Routing")
                                     {
-                                        question = Convert.ToInt32(groupQuestion.Comment.Split(',')[1]);
+                                        routingQuestionId = Convert.ToInt32(groupQuestion.Comment.Split(',')[1]);
                                         routing = groupQuestion.Comment.Split(',')[0] == value;
                                     }
                                     if (!routing)
