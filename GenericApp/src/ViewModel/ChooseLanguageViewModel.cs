@@ -198,19 +198,19 @@ namespace GenericApp.ViewModel {
         /// </summary>
         private void SetImages() {
             if (ImageSourceNl != (ImageSource)(SelectedFlag == "nl" ? "vlaggen_nl_selected.png" : "vlaggen_nl.png")) {
-                ImageSourceNl = (ImageSource)(SelectedFlag == "nl" ? "vlaggen_nl_selected.png" : "vlaggen_nl.png");
+                ImageSourceNl = SelectedFlag == "nl" ? "vlaggen_nl_selected.png" : "vlaggen_nl.png";
             }
             if (ImageSourceBe != (ImageSource)(SelectedFlag == "be" ? "vlaggen_be_selected.png" : "vlaggen_be.png")) {
-                ImageSourceBe = (ImageSource)(SelectedFlag == "be" ? "vlaggen_be_selected.png" : "vlaggen_be.png");
+                ImageSourceBe = SelectedFlag == "be" ? "vlaggen_be_selected.png" : "vlaggen_be.png";
             }
             if (ImageSourceUs != (ImageSource)(SelectedFlag == "us" ? "vlaggen_us_selected.png" : "vlaggen_us.png")) {
-                ImageSourceUs = (ImageSource)(SelectedFlag == "us" ? "vlaggen_us_selected.png" : "vlaggen_us.png");
+                ImageSourceUs = SelectedFlag == "us" ? "vlaggen_us_selected.png" : "vlaggen_us.png";
             }
             if (ImageSourceUk != (ImageSource)(SelectedFlag == "uk" ? "vlaggen_uk_selected.png" : "vlaggen_uk.png")) {
-                ImageSourceUk = (ImageSource)(SelectedFlag == "uk" ? "vlaggen_uk_selected.png" : "vlaggen_uk.png");
+                ImageSourceUk = SelectedFlag == "uk" ? "vlaggen_uk_selected.png" : "vlaggen_uk.png";
             }
             if (ImageSourceSe != (ImageSource)(SelectedFlag == "se" ? "vlaggen_se_selected.png" : "vlaggen_se.png")) {
-                ImageSourceSe = (ImageSource)(SelectedFlag == "se" ? "vlaggen_se_selected.png" : "vlaggen_se.png");
+                ImageSourceSe = SelectedFlag == "se" ? "vlaggen_se_selected.png" : "vlaggen_se.png";
             }
             // A flag code outside these five, or null, matches no case and leaves
             // SelectedLanguageCode as it was.

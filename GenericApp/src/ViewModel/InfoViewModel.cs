@@ -55,7 +55,7 @@ namespace GenericApp.ViewModel
         public InfoViewModel()
         {
             // Falls back to 0 when no StudyId has ever been stored.
-            int studyId = System.Convert.ToInt32(Plugin.Settings.CrossSettings.Current.GetValueOrDefault<int>("StudyId", 0));
+            int studyId = Plugin.Settings.CrossSettings.Current.GetValueOrDefault<int>("StudyId", 0);
             STUDY_INFO studyInfo = STUDY_INFO.GetItem(studyId);
             InfoAppName = studyInfo.NAME;
             // Not awaited: the constructor returns while InfoRegistrationId is still null, and an

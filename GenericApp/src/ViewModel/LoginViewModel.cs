@@ -241,7 +241,7 @@ namespace GenericApp.ViewModel
                                 return true;
                             }
 
-                            Synchronization.SynchronizationInstance.SynchronizeQuestionValuesInBackground(Convert.ToInt32(subjectId), DependencyService.Get<ISQLiteDatabase>().GetPassword());
+                            Synchronization.SynchronizationInstance.SynchronizeQuestionValuesInBackground(subjectId, DependencyService.Get<ISQLiteDatabase>().GetPassword());
 
                             Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
                             #region Custom

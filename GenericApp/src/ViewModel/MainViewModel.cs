@@ -290,14 +290,14 @@ namespace GenericApp.ViewModel
             // Reads the test survey id of the study stored under the StudyId setting (0 when
             // unset) and opens it at page 0 with saving off, so a test run sends
             // 'PageToViewWithoutSaving'.
-            var testSurveyId = STUDY_INFO.GetItem(Convert.ToInt32(CrossSettings.Current.GetValueOrDefault("StudyId", 0))).TEST_SURVEY_ID;
+            var testSurveyId = STUDY_INFO.GetItem(CrossSettings.Current.GetValueOrDefault("StudyId", 0)).TEST_SURVEY_ID;
             
             StartSurvey(0, testSurveyId, false);
         }
 
         private void StartStartupQuestionnaire()
         {
-            var studyId = Convert.ToInt32(CrossSettings.Current.GetValueOrDefault("StudyId", 0));
+            var studyId = CrossSettings.Current.GetValueOrDefault("StudyId", 0);
             var startSurveyId = STUDY_INFO.GetItem(studyId).START_SURVEY_ID;
 
             // Opens the startup questionnaire only when the study defines one (id above 0) and no
