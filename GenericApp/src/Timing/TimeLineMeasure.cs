@@ -69,25 +69,21 @@ namespace GenericApp.Timing
                 //Get all events of the specific study period.
                 var eventsToSkip = GetTotalNrOfEventsToSkip();
 
-                var date = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).First().STARTDATE; ;
-
-                return date;
+                return Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).First().STARTDATE;
             }
         }
 
         public int GetTotalNrOfEventsToSkip()
         {
             //Niet huidige studie periode meenemen in de som
-            var beepEvents = (CurrentStudyPeriod - 1) * (EventActionsMeasureLinaclotide.EventActionIdsBeep[CurrentStudyPeriod - 1].Count + EventActionsMeasureLinaclotide.EventActionIdsMorning[CurrentStudyPeriod - 1].Count);
-            return beepEvents;
+            return (CurrentStudyPeriod - 1) * (EventActionsMeasureLinaclotide.EventActionIdsBeep[CurrentStudyPeriod - 1].Count + EventActionsMeasureLinaclotide.EventActionIdsMorning[CurrentStudyPeriod - 1].Count);
         }
 
         public override int DayOfSurvey
         {
             get
             {
-                var minDateAllowed = DateTime.MinValue;
-                var startDate = minDateAllowed;
+                var startDate = DateTime.MinValue;
                 switch (CurrentStatus)
                 {
                     case Status.SurveyOngoing:

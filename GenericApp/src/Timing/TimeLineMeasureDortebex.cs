@@ -41,8 +41,7 @@ namespace GenericApp.Timing
         {
             get
             {
-                var status = CurrentStatus;
-                switch (status)
+                switch (CurrentStatus)
                 {
                     case Status.PreStudy:
                         return TRANSLATION.GetText(10, TRANSLATION.TranslationType.NonQuestionnaireItems);
@@ -103,8 +102,7 @@ namespace GenericApp.Timing
             get
             {
                 var surveyStart = DateTime.MinValue;
-                var status = CurrentStatus;
-                if (status == Status.SurveyOngoing)
+                if (CurrentStatus == Status.SurveyOngoing)
                 {
                     surveyStart = StartDate;
                 }

@@ -416,9 +416,7 @@ namespace GenericApp.ViewModel
                 _canStartSurvey1 = true;
                 _canStartSurvey2 = true;
 
-                var currentProject = Constants.CurrentProject;
-                
-                switch (currentProject)
+                switch (Constants.CurrentProject)
                 {
                     //Questionnaires should be enabled at the right moment and thus based on the timeline
                     case Project.Welrivex:

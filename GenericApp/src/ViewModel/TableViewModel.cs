@@ -168,8 +168,7 @@ namespace GenericApp.ViewModel
                                     var itemValue = blockAnswersInTable.First(a => a.QUESTION_ID == groupQuestion.QuestionId && a.GROUP_ID == groupQuestion.GroupId && a.BLOCK_SEQ == blockSequenceId);
                                     if (IsStoppedOrDeleted(itemValue, stoppedOrDeletedQuestions, blockAnswersInTable)) continue;
 
-                                    var value = itemValue.QUESTION_VALUE;
-                                    item += " " + value;
+                                    item += " " + itemValue.QUESTION_VALUE;
                                 }
                             }
 
