@@ -226,7 +226,7 @@ namespace GenericApp.ViewModel
 
         #endregion  
         
-        #region Command1
+        #region StartSurvey1Command
         
         private RelayCommand _startSurvey1Command;
         public RelayCommand StartSurvey1Command
@@ -251,7 +251,7 @@ namespace GenericApp.ViewModel
         
         #endregion
 
-        #region Command2
+        #region StartSurvey2Command
         
         private RelayCommand _startSurvey2Command;
         public RelayCommand StartSurvey2Command
@@ -274,7 +274,7 @@ namespace GenericApp.ViewModel
 
         #endregion
 
-        #region Command3
+        #region StartTestQuestionnaireCommand and StartStartupQuestionnaire
 
         private RelayCommand _startTestQuestionnaireCommand;
         public RelayCommand StartTestQuestionnaireCommand
@@ -311,7 +311,7 @@ namespace GenericApp.ViewModel
 
         #endregion
 
-        #region Command4
+        #region GetStatusCommand
 
         /// <summary>
         /// Set only in UpdateStatus when the text-with-button layout is shown; running it repeats
