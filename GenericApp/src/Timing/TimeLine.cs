@@ -128,7 +128,7 @@ namespace GenericApp.Timing
 
         }
 
-        public int GetCurrentSurveyIdForQuestionaire()
+        public int GetCurrentSurveyIdForQuestionnaire()
         {
             // Takes the first study-info entry for the current period that has more than one
             // mapped event action. The study id defaults to 0 when none is stored, and First

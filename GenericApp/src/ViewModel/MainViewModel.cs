@@ -268,7 +268,7 @@ namespace GenericApp.ViewModel
                         
             // The timeline chooses which survey is due now; storing it in CurrentSurveyId first
             // keeps the timeline and the navigation key on the same survey.
-            Factory.TimeLine.CurrentSurveyId = Factory.TimeLine.GetCurrentSurveyIdForQuestionaire();
+            Factory.TimeLine.CurrentSurveyId = Factory.TimeLine.GetCurrentSurveyIdForQuestionnaire();
             StartSurvey(currentPageId, Factory.TimeLine.CurrentSurveyId, true);
         }
 
