@@ -31,14 +31,14 @@ namespace GenericApp.Timing
 				return;
 
 			if (list.Count () > 16) {
-				var d_MOstartdate = list.Skip(18).First().STARTDATE.Date;
-				PlanNotificationDailySeries(d_MOstartdate,15,7*8,list.Skip(18).ToList());
+				var treatmentStartDate = list.Skip(18).First().STARTDATE.Date;
+				PlanNotificationDailySeries(treatmentStartDate,15,7*8,list.Skip(18).ToList());
 				return;
 			}
 
 			{
-				var d_VOstartdate = list.Skip(2).First().STARTDATE.Date;
-				PlanNotificationDailySeries(d_VOstartdate,1,7*2,list.Skip(2).ToList());
+				var screeningStartDate = list.Skip(2).First().STARTDATE.Date;
+				PlanNotificationDailySeries(screeningStartDate,1,7*2,list.Skip(2).ToList());
 			}
 		}
 
