@@ -38,7 +38,7 @@ namespace GenericApp.ViewModel
                 Items.Add(scale.Label);
             }
 
-            SelectedItem = Items.First();
+            SelectedItemm = Items.First();
         }
 
         private ObservableCollection<string> _items;
@@ -55,13 +55,13 @@ namespace GenericApp.ViewModel
 
         private string _selectedItem;
 
-        public string SelectedItem
+        public string SelectedItemm
         {
             get { return _selectedItem; }
             set
             {
                 _selectedItem = value;
-                RaisePropertyChanged(() => SelectedItem);
+                RaisePropertyChanged(() => SelectedItemm);
                 // The scale is matched by label, so with duplicate labels the first one wins, and
                 // a label not in Scales throws.
                 Question.Answer = Question.Scales.First(s => s.Label == value).value.ToString();

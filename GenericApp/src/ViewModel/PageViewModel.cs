@@ -678,7 +678,7 @@ namespace GenericApp.ViewModel
 
             foreach (var dropDownBoxViewModel in _dropDownBoxViewModels)
             {
-                dropDownBoxViewModel.SelectedItem = dropDownBoxViewModel.SelectedItem;
+                dropDownBoxViewModel.SelectedItemm = dropDownBoxViewModel.SelectedItemm;
             }
         }
 
