@@ -44,8 +44,8 @@ namespace GenericApp.Timing
 
         public bool IsBeepQuestionnaireImageEnabled { get; set; }
 
-        public int CurrentMorningSurveyPackageEventActionId { get; set; }
-        public int CurrentBeepSurveyPackageEventActionId { get; set; }
+        public int CurrentMorningSurveyPackageEventId { get; set; }
+        public int CurrentBeepSurveyPackageEventId { get; set; }
 
         public virtual int DayOfSurvey
         {
@@ -128,7 +128,7 @@ namespace GenericApp.Timing
 
         }
 
-        public int GetCurrentSurveyIdForQuestionaire()
+        public int GetCurrentSurveyIdForQuestionnaire()
         {
             // Takes the first study-info entry for the current period that has more than one
             // mapped event action. The study id defaults to 0 when none is stored, and First
@@ -150,7 +150,7 @@ namespace GenericApp.Timing
             throw new Exception("Use factory");
         }
 
-        public virtual void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public virtual void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
 
         }

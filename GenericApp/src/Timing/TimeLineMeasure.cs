@@ -69,54 +69,50 @@ namespace GenericApp.Timing
                 //Get all events of the specific study period.
                 var eventsToSkip = GetTotalNrOfEventsToSkip();
 
-                var date = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).First().STARTDATE; ;
-
-                return date;
+                return Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).First().STARTDATE;
             }
         }
 
         public int GetTotalNrOfEventsToSkip()
         {
             //Niet huidige studie periode meenemen in de som
-            var beepEvents = (CurrentStudyPeriod - 1) * (EventActionsMeasureLinaclotide.EventActionIdsBeep[CurrentStudyPeriod - 1].Count + EventActionsMeasureLinaclotide.EventActionIdsMorning[CurrentStudyPeriod - 1].Count);
-            return beepEvents;
+            return (CurrentStudyPeriod - 1) * (EventActionsMeasureLinaclotide.EventActionIdsBeep[CurrentStudyPeriod - 1].Count + EventActionsMeasureLinaclotide.EventActionIdsMorning[CurrentStudyPeriod - 1].Count);
         }
 
         public override int DayOfSurvey
         {
             get
             {
-                var minDateAllowed = DateTime.MinValue;
-                var logDate = minDateAllowed;
+                var startDate = DateTime.MinValue;
                 switch (CurrentStatus)
                 {
                     case Status.SurveyOngoing:
-                        logDate = StartDate;
+                        startDate = StartDate;
                         break;
                 }
 
-                var eventdate = DateTime.Now;
-                eventdate = eventdate.Date;
+                var today = DateTime.Now;
+                today = today.Date;
 
-                return (int)eventdate.Subtract(logDate.Date).TotalDays + 1;
+                return (int)today.Subtract(startDate.Date).TotalDays + 1;
             }
         }
 
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
-            CurrentSurveyPackageEventId = currentSurveyId == 1 || currentSurveyId == 2001 || currentSurveyId == 4001 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
+            CurrentSurveyPackageEventId = currentSurveyId == 1 || currentSurveyId == 2001 || currentSurveyId == 4001 ? CurrentBeepSurveyPackageEventId : CurrentMorningSurveyPackageEventId;
         }
 
 
         public override bool IsSurveyStillValid()
         {
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
             //log time 
-            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_1");
+            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_1");
             if (time == null)
             {
                 return true;
@@ -161,13 +157,13 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(eventsToSkip).Take(eventsNr).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             //beep
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(GetTotalNrOfEventsToSkip()).Take(beepEventsNr).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 
@@ -312,7 +308,7 @@ namespace GenericApp.Timing
                     continue;
                 }
 
-                surveyPackageEvent.COMPLETED_SURVEYEVENT = -1;
+                surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
 
                 new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId, surveyPackageEvent.LDOT_DEACTIVATE_EAID);
@@ -362,21 +358,21 @@ namespace GenericApp.Timing
             }
         }
 
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
-            CurrentSurveyPackageEventId = currentSurveyId == 1 ? CurrentBeepSurveyPackageEventActionId : CurrentMorningSurveyPackageEventActionId;
+            CurrentSurveyPackageEventId = currentSurveyId == 1 ? CurrentBeepSurveyPackageEventId : CurrentMorningSurveyPackageEventId;
         }
 
 
         public override bool IsSurveyStillValid()
         {
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
             //log time 
-            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_1");
+            var time = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_1");
             if (time == null)
             {
                 return true;
@@ -395,21 +391,21 @@ namespace GenericApp.Timing
         {
             var subjectId = AppSettings.GetInstance().SubjectId;
 
-            var sp = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
+            var surveyPackageEvents = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
 
             CheckOldSurveyPackageEvents();
 
-            if (!sp.Any())
+            if (!surveyPackageEvents.Any())
             {
                 CurrentStatus = Status.PreStudy;
                 return;
             }
-            if (sp.First().STARTDATE.Date > DateTime.Now.Date)
+            if (surveyPackageEvents.First().STARTDATE.Date > DateTime.Now.Date)
             {
                 CurrentStatus = Status.SurveyNotStartedYet;
                 return;
             }
-            if (sp.Last().STARTDATE.Date < DateTime.Now.Date)
+            if (surveyPackageEvents.Last().STARTDATE.Date < DateTime.Now.Date)
             {
                 CurrentStatus = Status.StudyEnded;
                 return;
@@ -424,7 +420,7 @@ namespace GenericApp.Timing
             var events = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(70).ToList();
 
             IsMorningQuestionnaireImageEnabled = events.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? events.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
 
 
@@ -432,7 +428,7 @@ namespace GenericApp.Timing
             var eventsBeep = Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Take(70).ToList();
 
             IsBeepQuestionnaireImageEnabled = eventsBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled ? eventsBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
         }
 
@@ -457,7 +453,7 @@ namespace GenericApp.Timing
                     continue;
                 }
 
-                surveyPackageEvent.COMPLETED_SURVEYEVENT = -1;
+                surveyPackageEvent.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(surveyPackageEvent);
 
                 new ZalletroDatabase().SetEventAction(AppSettings.GetInstance().SubjectId, surveyPackageEvent.LDOT_DEACTIVATE_EAID);

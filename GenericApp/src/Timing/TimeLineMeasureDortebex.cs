@@ -41,8 +41,7 @@ namespace GenericApp.Timing
         {
             get
             {
-                var status = CurrentStatus;
-                switch (status)
+                switch (CurrentStatus)
                 {
                     case Status.PreStudy:
                         return TRANSLATION.GetText(10, TRANSLATION.TranslationType.NonQuestionnaireItems);
@@ -103,8 +102,7 @@ namespace GenericApp.Timing
             get
             {
                 var surveyStart = DateTime.MinValue;
-                var status = CurrentStatus;
-                if (status == Status.SurveyOngoing)
+                if (CurrentStatus == Status.SurveyOngoing)
                 {
                     surveyStart = StartDate;
                 }
@@ -120,15 +118,15 @@ namespace GenericApp.Timing
         /// Sets the current survey package event identifier.
         /// </summary>
         /// <param name="currentSurveyId">The current survey identifier.</param>
-        public override void SetCurrentSurevyPackageEventId(int currentSurveyId)
+        public override void SetCurrentSurveyPackageEventId(int currentSurveyId)
         {
             switch (currentSurveyId)
             {
                 case (int)MainViewModel.SurveyPages.Beepsurvey:
-                    CurrentSurveyPackageEventId = CurrentBeepSurveyPackageEventActionId;
+                    CurrentSurveyPackageEventId = CurrentBeepSurveyPackageEventId;
                     break;
                 case (int)MainViewModel.SurveyPages.MorningSurvey:
-                    CurrentSurveyPackageEventId = CurrentMorningSurveyPackageEventActionId;
+                    CurrentSurveyPackageEventId = CurrentMorningSurveyPackageEventId;
                     break;
                 case (int)MainViewModel.SurveyPages.MeasureDortebexCounter:
                     CurrentSurveyPackageEventId = 3;
@@ -143,20 +141,20 @@ namespace GenericApp.Timing
         public override bool IsSurveyStillValid()
         {
             //als Question_Values leeg is dan is het nog maar net begonnen dus dan is de vraag nog geldig.
-            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()))
+            if (!QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()))
             {
                 return true;
             }
 
-            var qBeepStart = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventActionId + "_" + 1);
+            var qBeepStart = QUESTION_VALUES.GetItem(AppSettings.GetInstance().SubjectId + "_" + GetTimeQuestionId() + "_" + Factory.TimeLine.CurrentBeepSurveyPackageEventId + "_" + 1);
 
             if (qBeepStart == null)
             {
                 return true;
             }
 
-            var now = System.Convert.ToDateTime(qBeepStart.QUESTION_VALUE, new System.Globalization.CultureInfo("nl"));
-            return DateTime.Now < now.AddMinutes(10);
+            var beepStartTime = System.Convert.ToDateTime(qBeepStart.QUESTION_VALUE, new System.Globalization.CultureInfo("nl"));
+            return DateTime.Now < beepStartTime.AddMinutes(10);
         }
 
         protected virtual int GetTimeQuestionId()
@@ -195,12 +193,12 @@ namespace GenericApp.Timing
             IsMorningQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriod.Any(e => DateTime.Now >= e.STARTDATE
                                                                                          && DateTime.Now <= e.ENDDATE &&
                                                                                          e.COMPLETED_SURVEYEVENT == 0);
-            CurrentMorningSurveyPackageEventActionId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
+            CurrentMorningSurveyPackageEventId = IsMorningQuestionnaireImageEnabled ? surveyPackageEventsOfCurrentPeriod.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID : 0;
 
             var surveyPackageEventsOfCurrentPeriodBeep =
                 Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(AppSettings.GetInstance().SubjectId).Skip(totalNrOfEventsToSkip).Take(nrOfBeepSurveyEventsInCurrentPeriod).ToList();
             IsBeepQuestionnaireImageEnabled = surveyPackageEventsOfCurrentPeriodBeep.Any(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0);
-            CurrentBeepSurveyPackageEventActionId = IsBeepQuestionnaireImageEnabled
+            CurrentBeepSurveyPackageEventId = IsBeepQuestionnaireImageEnabled
                 ? surveyPackageEventsOfCurrentPeriodBeep.First(e => DateTime.Now >= e.STARTDATE && DateTime.Now <= e.ENDDATE && e.COMPLETED_SURVEYEVENT == 0).SURVEY_PACKAGE_EVENT_ID
                 : 0;
         }
@@ -297,7 +295,7 @@ namespace GenericApp.Timing
                 startdateItems = STARTDATE_ITEM.GetItems();
             }
 
-            var tempSubject = new ZalletroDatabase();
+            var db = new ZalletroDatabase();
 
             for (var i = 0; i < EventActionsMeasureDortebex.StartDateEventActionIds.Count; i++)
             {
@@ -306,7 +304,7 @@ namespace GenericApp.Timing
                     var eventActionId = EventActionsMeasureDortebex.StartDateEventActionIds[i];
 
                     DateTime value;
-                    if (!tempSubject.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eventActionId, out value) || value == DateTime.MinValue)
+                    if (!db.RetrieveStartDate(AppSettings.GetInstance().SubjectId, eventActionId, out value) || value == DateTime.MinValue)
                     {
                         continue;
                     }
@@ -337,8 +335,8 @@ namespace GenericApp.Timing
 
                 item.COMPLETED_SURVEYEVENT = (int)CompletedSurveyEventType.TakenTooLate;
                 SURVEY_PACKAGE_EVENT.UpdateItem(item);
-                var tempSubject = new ZalletroDatabase();
-                tempSubject.SetEventAction(AppSettings.GetInstance().SubjectId, item.LDOT_DEACTIVATE_EAID);
+                var db = new ZalletroDatabase();
+                db.SetEventAction(AppSettings.GetInstance().SubjectId, item.LDOT_DEACTIVATE_EAID);
             }
         }
     }

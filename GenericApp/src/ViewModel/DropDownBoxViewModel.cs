@@ -33,9 +33,9 @@ namespace GenericApp.ViewModel
         void SetItems()
         {
             Items = new ObservableCollection<string>();
-            foreach (var loc in Question.Scales)
+            foreach (var scale in Question.Scales)
             {
-                Items.Add(loc.Label);
+                Items.Add(scale.Label);
             }
 
             SelectedItemm = Items.First();
@@ -53,14 +53,14 @@ namespace GenericApp.ViewModel
             }
         }
 
-        private string _selecteditem;
+        private string _selectedItem;
 
         public string SelectedItemm
         {
-            get { return _selecteditem; }
+            get { return _selectedItem; }
             set
             {
-                _selecteditem = value;
+                _selectedItem = value;
                 RaisePropertyChanged(() => SelectedItemm);
                 // The scale is matched by label, so with duplicate labels the first one wins, and
                 // a label not in Scales throws.

@@ -161,9 +161,9 @@ namespace GenericApp.ViewModel
                 IsDeterministic = false
             };
 
-            using (var _ = UserDialogs.Instance.Progress(progressConfig))
+            using (var progressDialog = UserDialogs.Instance.Progress(progressConfig))
             {
-                _.Show();
+                progressDialog.Show();
                 return await SyncAsync(subjectId, studyId, this.Password);
             }
         }
@@ -195,7 +195,7 @@ namespace GenericApp.ViewModel
 
         async void LogIn()
         {
-            var loggedIn = await IsLoginSuccesfull();
+            var loggedIn = await IsLoginSuccessful();
 
 
             if (!loggedIn)
@@ -206,7 +206,7 @@ namespace GenericApp.ViewModel
         }
 
 
-        async Task<bool> IsLoginSuccesfull()
+        async Task<bool> IsLoginSuccessful()
         {
             if (string.IsNullOrEmpty(DependencyService.Get<ISQLiteDatabase>().GetUsername()))//first log in on this device
             {
@@ -241,7 +241,7 @@ namespace GenericApp.ViewModel
                                 return true;
                             }
 
-                            Synchronization.SynchronizationInstance.SynchronizeQuestionValuesInBackground(Convert.ToInt32(subjectId), DependencyService.Get<ISQLiteDatabase>().GetPassword());
+                            Synchronization.SynchronizationInstance.SynchronizeQuestionValuesInBackground(subjectId, DependencyService.Get<ISQLiteDatabase>().GetPassword());
 
                             Factory.SynchroniseSurveyPackageEvents.SurveyPackageEvents(subjectId);
                             #region Custom

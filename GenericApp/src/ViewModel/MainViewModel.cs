@@ -226,7 +226,7 @@ namespace GenericApp.ViewModel
 
         #endregion  
         
-        #region Command1
+        #region StartSurvey1Command
         
         private RelayCommand _startSurvey1Command;
         public RelayCommand StartSurvey1Command
@@ -251,7 +251,7 @@ namespace GenericApp.ViewModel
         
         #endregion
 
-        #region Command2
+        #region StartSurvey2Command
         
         private RelayCommand _startSurvey2Command;
         public RelayCommand StartSurvey2Command
@@ -268,13 +268,13 @@ namespace GenericApp.ViewModel
                         
             // The timeline chooses which survey is due now; storing it in CurrentSurveyId first
             // keeps the timeline and the navigation key on the same survey.
-            Factory.TimeLine.CurrentSurveyId = Factory.TimeLine.GetCurrentSurveyIdForQuestionaire();
+            Factory.TimeLine.CurrentSurveyId = Factory.TimeLine.GetCurrentSurveyIdForQuestionnaire();
             StartSurvey(currentPageId, Factory.TimeLine.CurrentSurveyId, true);
         }
 
         #endregion
 
-        #region Command3
+        #region StartTestQuestionnaireCommand and StartStartupQuestionnaire
 
         private RelayCommand _startTestQuestionnaireCommand;
         public RelayCommand StartTestQuestionnaireCommand
@@ -290,14 +290,14 @@ namespace GenericApp.ViewModel
             // Reads the test survey id of the study stored under the StudyId setting (0 when
             // unset) and opens it at page 0 with saving off, so a test run sends
             // 'PageToViewWithoutSaving'.
-            var testSurveyId = STUDY_INFO.GetItem(Convert.ToInt32(CrossSettings.Current.GetValueOrDefault("StudyId", 0))).TEST_SURVEY_ID;
+            var testSurveyId = STUDY_INFO.GetItem(CrossSettings.Current.GetValueOrDefault("StudyId", 0)).TEST_SURVEY_ID;
             
             StartSurvey(0, testSurveyId, false);
         }
 
         private void StartStartupQuestionnaire()
         {
-            var studyId = Convert.ToInt32(CrossSettings.Current.GetValueOrDefault("StudyId", 0));
+            var studyId = CrossSettings.Current.GetValueOrDefault("StudyId", 0);
             var startSurveyId = STUDY_INFO.GetItem(studyId).START_SURVEY_ID;
 
             // Opens the startup questionnaire only when the study defines one (id above 0) and no
@@ -311,7 +311,7 @@ namespace GenericApp.ViewModel
 
         #endregion
 
-        #region Command4
+        #region GetStatusCommand
 
         /// <summary>
         /// Set only in UpdateStatus when the text-with-button layout is shown; running it repeats
@@ -416,9 +416,7 @@ namespace GenericApp.ViewModel
                 _canStartSurvey1 = true;
                 _canStartSurvey2 = true;
 
-                var currentProject = Constants.CurrentProject;
-                
-                switch (currentProject)
+                switch (Constants.CurrentProject)
                 {
                     //Questionnaires should be enabled at the right moment and thus based on the timeline
                     case Project.Welrivex:
@@ -434,14 +432,14 @@ namespace GenericApp.ViewModel
                         // Even when the timeline allows the morning questionnaire, its image is
                         // greyed out when the answer store reports items for the current morning
                         // package event, meaning it was already answered.
-                        if (isMorningQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentMorningSurveyPackageEventActionId, new List<int>()) == true)
+                        if (isMorningQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentMorningSurveyPackageEventId, new List<int>()) == true)
                         {
                             isMorningQuestionnaireImageEnabled = false;
                         }
 
                         var isBeepQuestionnaireImageEnabled = Factory.TimeLine.IsBeepQuestionnaireImageEnabled;
 
-                        if (isBeepQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventActionId, new List<int>()) == true)
+                        if (isBeepQuestionnaireImageEnabled && QUESTION_VALUES.AreItemsForSurveyPackageEventIdAvailable(AppSettings.GetInstance().SubjectId, Factory.TimeLine.CurrentBeepSurveyPackageEventId, new List<int>()) == true)
                         {
                             isBeepQuestionnaireImageEnabled = false;
                         }
@@ -526,7 +524,7 @@ namespace GenericApp.ViewModel
         /// </summary>
         private void StartSurvey(int currentPageId, int currentSurveyId, bool saveAnswers)
         {
-            Factory.TimeLine.SetCurrentSurevyPackageEventId(currentSurveyId);
+            Factory.TimeLine.SetCurrentSurveyPackageEventId(currentSurveyId);
 
             // Key format is subject$survey$survey$page$survey, e.g. subject 12 starting survey 3
             // on page 7 gives '12$3$3$7$3'.
